@@ -1,0 +1,261 @@
+using System;
+using GRID_XNA_INDIE;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+namespace GRID_XNA_INDIE
+{
+    /// <summary>
+    /// Level five: a floor of pillars with a sunken gap, one red pillar ringed by lowered pillars,
+    /// and laser walls. Reaching the exit box offers the next level or a retry.
+    /// </summary>
+    public class Level5 : BaseGameplayScreen
+    {
+        #region Level 5
+
+        public override void LoadContent()
+        {
+            this.levelNumber = 5;
+            // These dimensions must be set before base.LoadContent and CreateGrid, since both read
+            // bLength, bWidth and bHeight.
+            base.bLength = 30;
+            base.bWidth = 16;
+            base.bHeight = 5;
+            base.LoadContent();
+            this.CreateGrid(base.bLength, base.bWidth, base.bHeight, 1);
+            // Pillars are only created in CreateGrid, so their content has to be loaded after the
+            // grid exists.
+            foreach (Pillar p in List_Pillar_ALL)
+            {
+                p.LoadContent(content);
+            }
+            base.GameTitle = "level 5 : jump...jump and aim...";
+
+
+            // Resetting elapsed time keeps the long load from counting as one large first update
+            // step.
+            ScreenManager.Game.ResetElapsedTime();
+
+            base.MaxWeapon = 1;
+
+            // Music is only started when nothing plays, so a retry or level change does not
+            // restart a running song.
+            if (MediaPlayer.State == MediaState.Stopped)
+            {
+                MediaPlayer.Play(this.ScreenManager.Song_Chapter1);
+            }
+        }
+
+        public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
+        {
+
+            base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
+
+            // The trigger is tested on every update while the player overlaps it; isDone is the
+            // only guard against opening a popup each frame.
+            if (this.Player.BB_Player.Intersects(this.BB_exitTriggerBox))
+            {
+                if (!this.isDone)
+                {
+                    base.FinalString();
+                    EndOfLevelMessageBoxScreen confirmExitMessageBox = new EndOfLevelMessageBoxScreen(base.message, base.titleBlock);
+
+                    confirmExitMessageBox.Accepted += new EventHandler<PlayerIndexEventArgs>(this.endOfLevelMessageBox_Accepted);
+                    confirmExitMessageBox.Cancelled += new EventHandler<PlayerIndexEventArgs>(this.endOfLevelMessageBox_Cancelled);
+
+                    base.ScreenManager.AddScreen(confirmExitMessageBox, ControllingPlayer);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Cancel means retry: a fresh Level5 is loaded rather than resetting this one.
+        /// </summary>
+        private void endOfLevelMessageBox_Cancelled(object sender, PlayerIndexEventArgs e)
+        {
+            LoadingScreen.Load(base.ScreenManager, true, base.ControllingPlayer, new GameScreen[]
+				{
+					new Level5()
+				});
+        }
+
+        private void endOfLevelMessageBox_Accepted(object sender, PlayerIndexEventArgs e)
+        {
+            LoadingScreen.Load(base.ScreenManager, true, base.ControllingPlayer, new GameScreen[]
+				{
+					new Level6()
+				});
+        }
+
+        public override void Draw(GameTime gameTime)
+        {
+            base.Draw(gameTime);
+        }
+
+        /// <summary>
+        /// Builds every pillar and bounding box for the level. Any pillar that is not added to
+        /// List_Pillar_ALL is never loaded or drawn.
+        /// </summary>
+        public void CreateGrid(int baseLength, int baseWidth, int baseHeight, float b)
+        {
+            Array_Pillar_Floor = new Pillar[baseLength, baseWidth];
+            Array_Pillar_Ceiling = new Pillar[baseLength, baseWidth];
+            Array_Pillar_Front = new Pillar[baseWidth, baseHeight];
+            Array_Pillar_Back = new Pillar[baseWidth, baseHeight];
+            Array_Pillar_Left = new Pillar[baseLength, baseHeight];
+            Array_Pillar_Right = new Pillar[baseLength, baseHeight];
+
+            Array_Pillar_Entrance = new Pillar[Ent_Length, Ent_Width];
+            Array_Pillar_Exit = new Pillar[Ent_Length, Ent_Width];
+
+            #region EntranceExit
+
+            Pillar FrontWall = new Pillar(this.Model_Landing, "FrontWall", new Vector3(0, EntranceHeight, (float)Ent_OffsetFromOrigin));
+
+
+            // The exit landing sits at x = bLength, the far end of the floor, and is shifted 4
+            // units in z from the entrance.
+            Pillar BackWall = new Pillar(this.Model_Landing, "BackWall", new Vector3(this.bLength, ExitHeight, (float)(Ent_OffsetFromOrigin + 4)));
+
+            List_Pillar_ALL.Add(FrontWall);
+            List_Pillar_ALL.Add(BackWall);
+
+            #endregion
+
+            #region Floor_Ceiling
+            for (int z = 0; z < baseLength; z++)
+            {
+                for (int x = 0; x < baseWidth; x++)
+                {
+                    // Rows 0 to 6 and 26 to 29 get a full floor. Rows 7 to 25 are a gap, apart
+                    // from the red pillar and its eight neighbours.
+                    if(z<7||z>25)
+                    {
+                        Array_Pillar_Floor[z, x] = new WhitePillar(this.Model_WhitePillar, "Floor", new Vector3(z * b + 1f, 0, x * b + 1f));
+
+                        List_Pillar_ALL.Add(Array_Pillar_Floor[z, x]);
+                    }
+                    else if(z == 18 && x == 8)
+                    {
+                        RedPillar temp = new RedPillar(this.Model_RedPillar, "Floor", new Vector3(z * b + 1f, 0, x * b + 1f));
+                        // Neighbours start at y = -4, below the floor. The red pillar holds them
+                        // in its list, so it can raise them, which makes a landing pad.
+                        Array_Pillar_Floor[z-1, x-1] = new WhitePillar(this.Model_WhitePillar, "Floor", new Vector3((z-1) * b + 1f, -4, (x-1) * b + 1f));
+
+                        Array_Pillar_Floor[z - 1, x] = new WhitePillar(this.Model_WhitePillar, "Floor", new Vector3((z - 1) * b + 1f, -4, (x) * b + 1f));
+
+                        Array_Pillar_Floor[z - 1, x+1] = new WhitePillar(this.Model_WhitePillar, "Floor", new Vector3((z - 1) * b + 1f, -4, (x+1) * b + 1f));
+
+                        Array_Pillar_Floor[z, x-1] = new WhitePillar(this.Model_WhitePillar, "Floor", new Vector3((z) * b + 1f, -4, (x - 1) * b + 1f));
+
+                        Array_Pillar_Floor[z, x+1] = new WhitePillar(this.Model_WhitePillar, "Floor", new Vector3((z) * b + 1f, -4, (x + 1) * b + 1f));
+
+                        Array_Pillar_Floor[z + 1, x-1] = new WhitePillar(this.Model_WhitePillar, "Floor", new Vector3((z + 1) * b + 1f, -4, (x - 1) * b + 1f));
+
+                        Array_Pillar_Floor[z + 1, x] = new WhitePillar(this.Model_WhitePillar, "Floor", new Vector3((z + 1) * b + 1f, -4, (x) * b + 1f));
+
+                        Array_Pillar_Floor[z + 1, x+1] = new WhitePillar(this.Model_WhitePillar, "Floor", new Vector3((z + 1) * b + 1f, -4, (x + 1) * b + 1f));
+
+                        temp.List_ThisPillar_List.Add(Array_Pillar_Floor[z - 1, x - 1]);
+
+                        temp.List_ThisPillar_List.Add(Array_Pillar_Floor[z - 1, x]);
+
+                        temp.List_ThisPillar_List.Add(Array_Pillar_Floor[z-1, x+1]);
+
+                        temp.List_ThisPillar_List.Add(Array_Pillar_Floor[z,x-1]);
+
+                        temp.List_ThisPillar_List.Add(Array_Pillar_Floor[z,x+1]);
+
+                        temp.List_ThisPillar_List.Add(Array_Pillar_Floor[z+1,x-1]);
+
+                        temp.List_ThisPillar_List.Add(Array_Pillar_Floor[z+ 1, x]);
+
+                        temp.List_ThisPillar_List.Add(Array_Pillar_Floor[z + 1, x + 1]);
+
+                        
+
+                        // The red pillar is stored last, so it keeps the centre cell while the
+                        // ring fills the cells around it.
+                        Array_Pillar_Floor[z, x] = temp;
+
+                        List_Pillar_ALL.Add(Array_Pillar_Floor[z, x]);
+
+                        foreach (Pillar wp in temp.List_ThisPillar_List)
+                        {
+                            List_Pillar_ALL.Add(wp);
+                        }
+
+                        this.List_Pillar_Red.Add(Array_Pillar_Floor[z, x]);
+                    }
+
+                }
+            }
+            #endregion
+
+            #region LeftRight
+            for (int z = 0; z < baseLength; z++)
+            {
+                for (int y = 0; y < baseHeight; y++)
+                {
+                    // At z = 7 a gray column four pillars high stands at z = 8 on each side and
+                    // marks the start of the gap. Its other rows and cells fall through to the
+                    // laser branch.
+                    if (z == 7 && y < 4)
+                    {
+                        Array_Pillar_Left[z, y] = new Pillar(this.Model_GrayPillar, "LeftWall", new Vector3(z * b, y * b, 8));
+                        Array_Pillar_Right[z, y] = new Pillar(this.Model_GrayPillar, "RightWall", new Vector3(z * b + 1f, y * b, (float)baseWidth - 8));
+                        List_Pillar_ALL.Add(Array_Pillar_Left[z, y]);
+                        List_Pillar_ALL.Add(Array_Pillar_Right[z, y]);
+                    }
+                    else if(y==0)
+                    {
+                        // Every fourth row, from ground level only, gets a pair of laser walls at
+                        // the two side edges. With bLength 30 these are rows 0, 4, … 28, but row 8
+                        // is skipped by the gray-column branch.
+                        if(z % 4 == 0)
+                        {
+                            LaserWallPillar temp = new LaserWallPillar(this.Model_LaserWall, "LeftWall", new Vector3(z * b, y * b, 0));
+
+                            List_Pillar_ALL.Add(temp);
+
+                            // Laser walls also go into List_Transparent, so they can be handled
+                            // apart from opaque pillars.
+                            List_Transparent.Add(temp);
+
+                            temp = new LaserWallPillar (this.Model_LaserWall, "RightWall", new Vector3(z * b + 4f, y * b, (float)baseWidth));
+                            List_Pillar_ALL.Add(temp);
+                            List_Transparent.Add(temp);
+                        }
+                    }
+                }
+            }
+            #endregion
+
+            // The floor box runs from y = -10 up to 0, so anything that falls below the surface
+            // still intersects it.
+            this.BB_Floor = new BoundingBox(new Vector3(0, -10, 0), new Vector3((float)baseLength, 0, (float)baseWidth));
+            this.BB_Ceiling = new BoundingBox(new Vector3(0, bHeight, 0), new Vector3((float)baseLength, (float)bHeight + 8, (float)baseWidth));
+
+            this.BB_Front = new BoundingBox(new Vector3(0, 0, 0), new Vector3(-8, (float)bHeight, (float)baseWidth));
+            this.BB_Back = new BoundingBox(new Vector3(bLength, 0, 0), new Vector3((float)(bLength + 8), (float)bHeight, (float)baseWidth));
+
+            this.BB_LeftWall = new BoundingBox(new Vector3(0, 0, 0), new Vector3((float)bLength, (float)bHeight, -8));
+            this.BB_RightWall = new BoundingBox(new Vector3(0, 0, (float)baseWidth), new Vector3((float)bLength, (float)bHeight, (float)(baseWidth + 8)));
+
+
+            #region OnScreenMessages
+            // List_Pillar_Red[0] exists only because the single red pillar was added above.
+            // Without a red pillar this index throws.
+            this.List_OnScreeMessages.Add(new OnScreenMessage(List_Pillar_Red[0], "Red Pillars", "- Extends With Electric Charge\n- Extends Surrounding Pillars\n- Allows for Better Landing"));
+            #endregion
+
+            #region EntranceExitStuff
+            BB_EntranceFloor = new BoundingBox(new Vector3(0, 0, 0), new Vector3(-Ent_Length, 2, Ent_OffsetFromOrigin+Ent_Width));
+            BB_ExitFloor = new BoundingBox(new Vector3(bLength, 0, Ent_OffsetFromOrigin), new Vector3(bLength + Ent_Length, -8, Ent_OffsetFromOrigin + Ent_Width));
+            #endregion
+        }
+
+        #endregion
+    }
+}
