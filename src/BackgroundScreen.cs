@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using System.Collections.Generic;
-using GRID_XNA_INDIE.Utility_Classes;
 #endregion
 
 namespace GRID_XNA_INDIE

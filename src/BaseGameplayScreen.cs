@@ -210,7 +210,7 @@ namespace GRID_XNA_INDIE
 
         #region Weapon_Stuff
         // Ball Partoucles
-        public List<ElectricBall> List_ElectricBall = new List<ElectricBall>();
+        public List<ElectricBall_Final> List_ElectricBall = new List<ElectricBall_Final>();
         public List<StasisBall> List_StasisBall = new List<StasisBall>();
         public List<Singularity> List_Singularity = new List<Singularity>();
         public Weapons currentWeapon = Weapons.electronBall;
@@ -962,7 +962,7 @@ namespace GRID_XNA_INDIE
                     if (currentWeapon == Weapons.electronBall)
                     {
                         // initiate ball
-                        List_Particle_All.Add(new ElectricBall(this.Camera.Position, this.Camera.WorldMatrix.Forward));
+                        List_Particle_All.Add(new ElectricBall_Final(this.Camera.Position, this.Camera.WorldMatrix.Forward));
                         // Of 1–8, even values (4 of 8) play the first fire sound, 3 plays the
                         // second, and 1, 5 and 7 play the third.
                         theRndInt = randSnd.Next(1, 9);

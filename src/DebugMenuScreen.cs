@@ -4,8 +4,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using GRID_XNA_INDIE.WhiteLabelModels;
-using Microsoft.Xna.Framework.Storage;
 using EasyStorage;
 namespace GRID_XNA_INDIE
 {

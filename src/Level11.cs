@@ -1,11 +1,8 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Audio;
-using GRID_XNA_INDIE.WhiteLabelModels;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Net;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.Media;
 
 namespace GRID_XNA_INDIE

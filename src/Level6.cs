@@ -1,0 +1,185 @@
+using System;
+using GRID_XNA_INDIE;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+namespace GRID_XNA_INDIE
+{
+    /// <summary>
+    /// Level six: a floor broken by a long gap with two red pillars in it, each ringed by sunken
+    /// white pillars, and a row of orange wall pillars sweeping across the gap between them.
+    /// Reaching the exit box offers the next level or a retry.
+    /// </summary>
+    public class Level6 : BaseGameplayScreen
+    {
+        #region Level 6
+
+        public override void LoadContent()
+        {
+            this.levelNumber = 6;
+            // These dimensions must be set before base.LoadContent and CreateGrid, since both read
+            // bLength, bWidth and bHeight.
+            base.bLength = 30;
+            base.bWidth = 16;
+            base.bHeight = 6;
+            base.LoadContent();
+            this.CreateGrid(base.bLength, base.bWidth, base.bHeight, 1);
+            // Pillars are only created in CreateGrid, so their content has to be loaded after the
+            // grid exists.
+            foreach (Pillar p in List_Pillar_ALL)
+            {
+                p.LoadContent(content);
+            }
+            base.GameTitle = "level 6 : mind the gap...";
+
+            ScreenManager.Game.ResetElapsedTime();
+
+            // Electric ball and stasis, as in level five.
+            base.MaxWeapon = 1;
+
+            if (MediaPlayer.State == MediaState.Stopped)
+            {
+                MediaPlayer.Play(this.ScreenManager.Song_Chapter1);
+            }
+        }
+
+        public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
+        {
+
+            base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
+
+            // isDone is the only guard against opening a popup each frame the player overlaps
+            // the trigger.
+            if (this.Player.BB_Player.Intersects(this.BB_exitTriggerBox))
+            {
+                if (!this.isDone)
+                {
+                    base.FinalString();
+                    EndOfLevelMessageBoxScreen confirmExitMessageBox = new EndOfLevelMessageBoxScreen(base.message, base.titleBlock);
+
+                    confirmExitMessageBox.Accepted += new EventHandler<PlayerIndexEventArgs>(this.endOfLevelMessageBox_Accepted);
+                    confirmExitMessageBox.Cancelled += new EventHandler<PlayerIndexEventArgs>(this.endOfLevelMessageBox_Cancelled);
+
+                    base.ScreenManager.AddScreen(confirmExitMessageBox, ControllingPlayer);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Cancel means retry: a fresh Level6 is loaded rather than resetting this one.
+        /// </summary>
+        private void endOfLevelMessageBox_Cancelled(object sender, PlayerIndexEventArgs e)
+        {
+            LoadingScreen.Load(base.ScreenManager, true, base.ControllingPlayer, new GameScreen[]
+				{
+					new Level6()
+				});
+        }
+
+        private void endOfLevelMessageBox_Accepted(object sender, PlayerIndexEventArgs e)
+        {
+            LoadingScreen.Load(base.ScreenManager, true, base.ControllingPlayer, new GameScreen[]
+				{
+					new Level7()
+				});
+        }
+
+        public override void Draw(GameTime gameTime)
+        {
+            base.Draw(gameTime);
+        }
+
+        /// <summary>
+        /// Builds every pillar and bounding box for the level. Any pillar that is not added to
+        /// List_Pillar_ALL is never loaded or drawn.
+        /// </summary>
+        public void CreateGrid(int baseLength, int baseWidth, int baseHeight, float b)
+        {
+            Array_Pillar_Floor = new Pillar[baseLength, baseWidth];
+            Array_Pillar_Ceiling = new Pillar[baseLength, baseWidth];
+            Array_Pillar_Front = new Pillar[baseWidth, baseHeight];
+            Array_Pillar_Back = new Pillar[baseWidth, baseHeight];
+            Array_Pillar_Left = new Pillar[baseLength, baseHeight];
+            Array_Pillar_Right = new Pillar[baseLength, baseHeight];
+
+            Array_Pillar_Entrance = new Pillar[Ent_Length, Ent_Width];
+            Array_Pillar_Exit = new Pillar[Ent_Length, Ent_Width];
+
+            #region EntranceExit
+
+            Pillar FrontWall = new Pillar(this.Model_Landing, "FrontWall", new Vector3(0, EntranceHeight, (float)Ent_OffsetFromOrigin));
+
+            Pillar BackWall = new Pillar(this.Model_Landing, "BackWall", new Vector3(this.bLength, ExitHeight, (float)(Ent_OffsetFromOrigin + 4)));
+
+            List_Pillar_ALL.Add(FrontWall);
+            List_Pillar_ALL.Add(BackWall);
+
+            #endregion
+
+            #region Floor_Ceiling
+            for (int z = 0; z < baseLength; z++)
+            {
+                for (int x = 0; x < baseWidth; x++)
+                {
+                    // Rows 0 to 5 and 25 to 29 get a full floor; rows 6 to 24 are the gap.
+                    if (z < 6 || z > 24)
+                    {
+                        Array_Pillar_Floor[z, x] = new WhitePillar(this.Model_WhitePillar, "Floor", new Vector3(z * b + 1f, 0, x * b + 1f));
+
+                        List_Pillar_ALL.Add(Array_Pillar_Floor[z, x]);
+                    }
+                }
+            }
+
+            // Two stepping stones in the gap: each red pillar stands at floor height and raises its
+            // ring of white pillars from y = -4 when charged.
+            AddRedPillar(11, b, 5, "Floor", 0, -4);
+            AddRedPillar(19, b, 10, "Floor", 0, -4);
+            #endregion
+
+            #region LeftRight
+            for (int z = 0; z < baseLength; z++)
+            {
+                for (int y = 0; y < baseHeight; y++)
+                {
+                    // Between the two red pillars, orange pillars at the lower four rows of both
+                    // side walls sweep halfway across the room, so the jump between the stones
+                    // has to be timed, or the pillars slowed with stasis.
+                    if (z == 15 && y < 4)
+                    {
+                        Array_Pillar_Left[z, y] = new OrangePillar(this.Model_OrangePillar, "LeftWall",
+                            new Vector3(z * b, y * b, 0), 8, baseWidth / 2, (y + 2) * 4);
+                        Array_Pillar_Right[z, y] = new OrangePillar(this.Model_OrangePillar, "RightWall",
+                            new Vector3(z * b + 1f, y * b, (float)baseWidth), 8, baseWidth / 2, (y + 2) * 4);
+
+                        List_Pillar_Orange.Add(Array_Pillar_Left[z, y]);
+                        List_Pillar_Orange.Add(Array_Pillar_Right[z, y]);
+
+                        List_Pillar_ALL.Add(Array_Pillar_Left[z, y]);
+                        List_Pillar_ALL.Add(Array_Pillar_Right[z, y]);
+                    }
+                }
+            }
+            #endregion
+
+            // The floor box runs from y = -10 up to 0, so anything that falls below the surface
+            // still intersects it.
+            this.BB_Floor = new BoundingBox(new Vector3(0, -10, 0), new Vector3((float)baseLength, 0, (float)baseWidth));
+            this.BB_Ceiling = new BoundingBox(new Vector3(0, bHeight, 0), new Vector3((float)baseLength, (float)bHeight + 8, (float)baseWidth));
+
+            this.BB_Front = new BoundingBox(new Vector3(0, 0, 0), new Vector3(-8, (float)bHeight, (float)baseWidth));
+            this.BB_Back = new BoundingBox(new Vector3(bLength, 0, 0), new Vector3((float)(bLength + 8), (float)bHeight, (float)baseWidth));
+
+            this.BB_LeftWall = new BoundingBox(new Vector3(0, 0, 0), new Vector3((float)bLength, (float)bHeight, -8));
+            this.BB_RightWall = new BoundingBox(new Vector3(0, 0, (float)baseWidth), new Vector3((float)bLength, (float)bHeight, (float)(baseWidth + 8)));
+
+            #region EntranceExitStuff
+            BB_EntranceFloor = new BoundingBox(new Vector3(0, 0, 0), new Vector3(-Ent_Length, 2, Ent_OffsetFromOrigin+Ent_Width));
+            BB_ExitFloor = new BoundingBox(new Vector3(bLength, 0, Ent_OffsetFromOrigin), new Vector3(bLength + Ent_Length, -8, Ent_OffsetFromOrigin + Ent_Width));
+            #endregion
+        }
+
+        #endregion
+    }
+}
