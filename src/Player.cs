@@ -31,21 +31,22 @@ namespace GRID_XNA_INDIE
         Vector3 force = Vector3.Zero;
 
         /// <summary>
-        /// Half a unit wide and from 0.1 to 1.2 above the feet. Starting 0.1 up keeps the box
-        /// within a pillar's 0.25 landing band while standing, and out of it after the first
-        /// 0.2 of a jump.
+        /// Two units square around the feet and from 0.1 below them to 1.2 above. The pillars'
+        /// landing boxes are given corner to corner the wrong way round in X and Z, so they meet
+        /// this box only while the feet stand within the pillar's one-unit cell; in Y the box
+        /// reaches the landing band while standing, and leaves it after the first 0.2 of a jump.
         /// </summary>
         public BoundingBox BB_Player;
         public BoundingSphere BS_Player;
         public BoundingSphere BS_Player_Torso;
 
-        static readonly Vector3 HalfWidth = new Vector3(0.25f, 0, 0.25f);
+        static readonly Vector3 HalfWidth = new Vector3(1, 0, 1);
 
+        /// <summary>
+        /// A first-person body has no model of its own to load.
+        /// </summary>
         public void LoadContent(ContentManager content)
         {
-            // A first-person body has nothing to load or show; its shapes are placed at once so
-            // nothing meets a stale box before the first update.
-            Update();
         }
 
         public void ApplyForce(Vector3 force)
@@ -68,9 +69,9 @@ namespace GRID_XNA_INDIE
         {
             Vector3 feet = Matrix_Player.Translation;
 
-            BB_Player = new BoundingBox(feet - HalfWidth + new Vector3(0, 0.1f, 0), feet + HalfWidth + new Vector3(0, 1.2f, 0));
-            BS_Player = new BoundingSphere(feet + new Vector3(0, 0.65f, 0), 0.55f);
-            BS_Player_Torso = new BoundingSphere(feet + new Vector3(0, 0.5f, 0), 0.3f);
+            BB_Player = new BoundingBox(feet - HalfWidth - new Vector3(0, 0.1f, 0), feet + HalfWidth + new Vector3(0, 1.2f, 0));
+            BS_Player = new BoundingSphere(feet + new Vector3(0, 0.55f, 0), 1);
+            BS_Player_Torso = new BoundingSphere(feet + new Vector3(0, 0.5f, 0), 0.5f);
         }
 
         /// <summary>
