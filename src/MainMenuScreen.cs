@@ -31,12 +31,14 @@ namespace GRID_XNA_INDIE
             exitMenuEntry.Selected += OnCancel;
 
             MenuEntries.Add(playGameMenuEntry);
+            MenuEntries.Add(sandboxMenuEntry);
 
             // The purchase entry is listed only when the game starts in trial mode.
             if (Guide.IsTrialMode)
                 MenuEntries.Add(buyGameMenuEntry);
 
             MenuEntries.Add(optionsMenuEntry);
+            MenuEntries.Add(creditsMenuEntry);
             MenuEntries.Add(exitMenuEntry);
         }
 

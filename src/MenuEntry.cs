@@ -54,7 +54,7 @@ namespace GRID_XNA_INDIE
         /// </summary>
         public bool Enabled = true;
 
-        public Color SelectedColour = Color.White;
+        public Color SelectedColour = Color.Black;
 
         #endregion
 
@@ -121,7 +121,7 @@ namespace GRID_XNA_INDIE
             if (!Enabled)
                 color = Color.Gray;
             else
-                color = isSelected ? SelectedColour : Color.Black;
+                color = isSelected ? SelectedColour : Color.White;
 
             // Pulsate the size of the selected menu entry.
             double time = gameTime.TotalGameTime.TotalSeconds;

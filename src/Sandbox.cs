@@ -242,8 +242,11 @@ namespace GRID_XNA_INDIE
             }
             // Loading has to run after all six arrays are filled, because it writes into existing
             // pillars rather than creating new ones. It also overwrites X_Length, Y_Height and
-            // Z_Width.
+            // Z_Width, which the sliders then take, since Update sets the box size from them.
             LoadCutomFile();
+            MenuEntry_Global_Length.Value = X_Length;
+            MenuEntry_Global_Height.Value = Y_Height;
+            MenuEntry_Global_Width.Value = Z_Width;
             ScreenManager.Game.ResetElapsedTime();
         }
 

@@ -36,6 +36,17 @@ namespace GRID_XNA_INDIE.Tests
         static readonly List<Tuple<double, bool>> initialLevels =
             LevelStats.LevelValues.Select(v => Tuple.Create(v.Double_LevelTimeInMilliSeconds, v.Bool_OpenToPlay)).ToList();
 
+        /// <summary>
+        /// SDL unloads the GL libraries when a game ends, while MonoGame keeps the GL entry
+        /// points it looked up for the first game; held open here, the libraries stay where
+        /// those entry points lead for every game the tests run.
+        /// </summary>
+        static GameRun()
+        {
+            foreach (string library in new[] { "libGLdispatch.so.0", "libGL.so.1", "libGLX.so.0", "libEGL.so.1", "libOpenGL.so.0" })
+                NativeLibrary.TryLoad(library, out _);
+        }
+
         GameRun(Game1 game, Func<GameRun, IEnumerable> script) : base(game)
         {
             Game1 = game;
@@ -156,18 +167,44 @@ namespace GRID_XNA_INDIE.Tests
         }
 
         /// <summary>
+        /// Pulls the right trigger all the way and lets it go.
+        /// </summary>
+        public IEnumerable PullRightTrigger()
+        {
+            PadAxis(5, 1);
+            yield return Until(() => GamePad.GetState(PlayerIndex.One).Triggers.Right > 0.5f);
+            PadAxis(5, 0);
+            yield return Until(() => GamePad.GetState(PlayerIndex.One).Triggers.Right < 0.5f);
+        }
+
+        /// <summary>
+        /// Loads screens the way the game does, through the loading screen, and waits until the
+        /// first of them is up.
+        /// </summary>
+        public IEnumerable Load(params GameScreen[] screens)
+        {
+            LoadingScreen.Load(Screens, true, PlayerIndex.One, screens);
+            yield return Until(() => screens[0].ScreenState == ScreenState.Active && Find<LoadingScreen>() == null);
+        }
+
+        public IEnumerable UntilTop<T>() where T : GameScreen
+        {
+            yield return Until(() => Top is T && Top.ScreenState == ScreenState.Active);
+        }
+
+        /// <summary>
         /// From the company splash through the title and press-start screens to the main menu.
         /// </summary>
         public IEnumerable ToMainMenu()
         {
             // Select skips each splash; "press A" then prompts for the save device.
-            while (!(Top is MainMenuScreen && Top.ScreenState == ScreenState.Active))
-            {
-                if (Top is MenuScreen && Top.ScreenState == ScreenState.Active)
-                    yield return Tap(Keys.Enter);
-                else
-                    yield return 1;
-            }
+            yield return UntilTop<CompanySplashScreen>();
+            yield return Tap(Keys.Enter);
+            yield return UntilTop<SplashScreen>();
+            yield return Tap(Keys.Enter);
+            yield return UntilTop<PressStartScreen>();
+            yield return Tap(Keys.Enter);
+            yield return UntilTop<MainMenuScreen>();
         }
 
         public static Func<bool> Until(Func<bool> condition)
@@ -179,6 +216,7 @@ namespace GRID_XNA_INDIE.Tests
         static readonly Dictionary<Keys, int> keycodes = new Dictionary<Keys, int>
         {
             { Keys.Enter, 13 }, { Keys.Escape, 27 }, { Keys.Space, 32 }, { Keys.Q, 'q' }, { Keys.E, 'e' },
+            { Keys.W, 'w' }, { Keys.A, 'a' }, { Keys.S, 's' }, { Keys.D, 'd' },
             { Keys.Right, 0x4000004F }, { Keys.Left, 0x40000050 }, { Keys.Down, 0x40000051 }, { Keys.Up, 0x40000052 },
         };
 
