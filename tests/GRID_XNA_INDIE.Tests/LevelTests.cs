@@ -1,0 +1,237 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+namespace GRID_XNA_INDIE.Tests
+{
+    public class LevelTests
+    {
+        static string[] Profile(GameRun run)
+        {
+            return File.ReadAllLines(Path.Combine(run.SaveFolder, Global.containerName, Global.fileName_options));
+        }
+
+        // Pixel.sav: five settings lines, then number, best time and open flag per level.
+        static string ProfileTime(string[] profile, int level) { return profile[5 + 3 * level + 1]; }
+        static string ProfileOpen(string[] profile, int level) { return profile[5 + 3 * level + 2]; }
+
+        /// <summary>
+        /// Keeps the player standing on the exit strip until the end-of-level box is up.
+        /// </summary>
+        static IEnumerable ReachExit(GameRun run, BaseGameplayScreen level)
+        {
+            yield return GameRun.Until(() =>
+            {
+                level.Player.Matrix_Player.Translation = new Vector3(level.bLength + level.Ent_Length - 2, level.ExitHeight, level.Ent_OffsetFromOrigin + 2);
+                return level.isDone;
+            });
+        }
+
+        static IEnumerable ToLevelOne(GameRun run)
+        {
+            yield return run.ToMainMenu();
+            yield return run.Tap(Keys.Enter);
+            yield return run.UntilTop<ChapterSelectScreen>();
+            yield return run.Tap(Keys.Enter);
+            yield return run.UntilTop<ChapterOneScreen>();
+            yield return run.Tap(Keys.Enter);
+
+            // The player drops onto the entrance and level one greets them.
+            yield return run.UntilTop<OneOp_LevelMessageBoxScreen>();
+            yield return run.Tap(Keys.Enter);
+            yield return run.UntilTop<Level1>();
+        }
+
+        [Fact]
+        public void ThePlayerMovesJumpsLandsAndAShotRaisesAPillar()
+        {
+            GameRun.Play(run => MoveJumpShoot(run));
+        }
+
+        static IEnumerable MoveJumpShoot(GameRun run)
+        {
+            yield return run.PlugInPad();
+            yield return ToLevelOne(run);
+            var level = run.Find<Level1>();
+
+            // Left stick forward carries the player off the entrance onto the first floor pillars.
+            run.PadAxis(0, 0, 1);
+            yield return GameRun.Until(() => level.Player.Matrix_Player.Translation.X > 1.5f);
+            run.PadAxis(0, 0, 0);
+            yield return GameRun.Until(() => level.Player.isPlayerOnGround);
+
+            yield return run.Press(Buttons.A);
+            yield return GameRun.Until(() => level.Player.Matrix_Player.Translation.Y > 1);
+            yield return GameRun.Until(() => level.Player.isPlayerOnGround && Math.Abs(level.Player.Matrix_Player.Translation.Y) < 0.1f);
+
+            // Right stick up looks down (the profile inverts it), then the right trigger fires an
+            // electric ball into the white floor ahead.
+            float pitch = level.Camera.Pitch;
+            run.PadAxis(2, 0, 1);
+            yield return GameRun.Until(() => level.Camera.Pitch < pitch - 0.7f);
+            run.PadAxis(2, 0, 0);
+            yield return run.PullRightTrigger();
+            yield return GameRun.Until(() => level.List_Pillar_ALL.Any(p => p.hitByElectBall && p.Matrix_Pillar.Translation.Y > 1));
+        }
+
+        [Fact]
+        public void TheExitKeepsANewRecordSavesItAndAcceptGoesOnToTheNextLevel()
+        {
+            string[] atExit = null;
+            var run = GameRun.Play(r => NewRecord(r, p => atExit = p));
+
+            Assert.NotEqual(LevelStats.NoTimeYet.ToString(), ProfileTime(atExit, 1));
+            Assert.Equal("True", ProfileOpen(Profile(run), 2));
+        }
+
+        static IEnumerable NewRecord(GameRun run, Action<string[]> atExit)
+        {
+            yield return run.ToMainMenu();
+            var level = new Level1();
+            yield return run.Load(level);
+            yield return run.UntilTop<OneOp_LevelMessageBoxScreen>();
+            yield return run.Tap(Keys.Enter);
+            yield return ReachExit(run, level);
+            yield return run.UntilTop<EndOfLevelMessageBoxScreen>();
+            Assert.Contains("NEW RECORD", level.titleBlock);
+            Assert.True(LevelStats.LevelValues[1].Double_LevelTimeInMilliSeconds < LevelStats.NoTimeYet);
+            atExit(Profile(run));
+
+            yield return run.Tap(Keys.Enter);
+            yield return run.UntilTop<Level2>();
+            Assert.True(LevelStats.LevelValues[2].Bool_OpenToPlay);
+        }
+
+        [Fact]
+        public void ASlowerTimeIsNotKeptAndCancelRetriesTheLevel()
+        {
+            GameRun.Play(run => SlowerTime(run));
+        }
+
+        static IEnumerable SlowerTime(GameRun run)
+        {
+            yield return run.ToMainMenu();
+            LevelStats.LevelValues[5].Double_LevelTimeInMilliSeconds = 1;
+            var level = new Level5();
+            yield return run.Load(level);
+            yield return ReachExit(run, level);
+            yield return run.UntilTop<EndOfLevelMessageBoxScreen>();
+            Assert.DoesNotContain("NEW RECORD", level.titleBlock);
+            Assert.Equal(1, LevelStats.LevelValues[5].Double_LevelTimeInMilliSeconds);
+
+            yield return run.Tap(Keys.Escape);
+            yield return GameRun.Until(() => run.Top is Level5 && run.Top != level && run.Top.ScreenState == ScreenState.Active);
+        }
+
+        [Fact]
+        public void PauseResumesAndQuitSavesAndGoesBackToTheMainMenu()
+        {
+            GameRun.Play(run => Pause(run));
+        }
+
+        static IEnumerable Pause(GameRun run)
+        {
+            yield return ToLevelOne(run);
+
+            yield return run.Tap(Keys.Escape);
+            yield return run.UntilTop<PauseMenuScreen>();
+            yield return run.Tap(Keys.Enter);
+            yield return run.UntilTop<Level1>();
+
+            yield return run.Tap(Keys.Escape);
+            yield return run.UntilTop<PauseMenuScreen>();
+            File.Delete(Path.Combine(run.SaveFolder, Global.containerName, Global.fileName_options));
+            yield return run.Tap(Keys.Up);
+            yield return run.Tap(Keys.Enter);
+            yield return run.UntilTop<MessageBoxScreen>();
+            yield return run.Tap(Keys.Enter);
+            yield return run.UntilTop<MainMenuScreen>();
+            Assert.True(File.Exists(Path.Combine(run.SaveFolder, Global.containerName, Global.fileName_options)));
+        }
+
+        [Fact]
+        public void InTrialTheEndOfLevelSevenEndsTheTrialAndReturnsToTheMainMenu()
+        {
+            GameRun.Play(run => EndOfTrial(run));
+        }
+
+        static IEnumerable EndOfTrial(GameRun run)
+        {
+            yield return run.ToMainMenu();
+            var level = new Level7();
+            yield return run.Load(level);
+            yield return ReachExit(run, level);
+            yield return run.UntilTop<EndOfLevelMessageBoxScreen>();
+            yield return run.Tap(Keys.Enter);
+            yield return run.UntilTop<EndOfTrialLevelMessageBoxScreen>();
+            Assert.True(LevelStats.LevelValues[8].Bool_OpenToPlay);
+
+            yield return run.Tap(Keys.Enter);
+            yield return run.UntilTop<MainMenuScreen>();
+        }
+
+        [Fact]
+        public void LevelSixLeadsToLevelSeven()
+        {
+            GameRun.Play(run => SixToSeven(run));
+        }
+
+        static IEnumerable SixToSeven(GameRun run)
+        {
+            yield return run.ToMainMenu();
+            var level = new Level6();
+            yield return run.Load(level);
+            Assert.True(LevelStats.LevelValues[6].Bool_OpenToPlay);
+            yield return ReachExit(run, level);
+            yield return run.UntilTop<EndOfLevelMessageBoxScreen>();
+            yield return run.Tap(Keys.Enter);
+            yield return run.UntilTop<Level7>();
+        }
+
+        [Fact]
+        public void LevelTwentyFiveLeadsToTheFinalLevelWhoseEndingReturnsToTheMainMenu()
+        {
+            GameRun.Play(run => Ending(run), trial: false);
+        }
+
+        static IEnumerable Ending(GameRun run)
+        {
+            yield return run.ToMainMenu();
+            var level = new Level25();
+            yield return run.Load(level);
+            yield return ReachExit(run, level);
+            yield return run.UntilTop<EndOfLevelMessageBoxScreen>();
+            yield return run.Tap(Keys.Enter);
+            yield return run.UntilTop<FinalLevel>();
+
+            // The goal cube floats above the far platform.
+            var final = run.Find<FinalLevel>();
+            final.Player.Matrix_Player.Translation = new Vector3(final.bLength - 8, 21.5f, 4.5f);
+            yield return run.UntilTop<MainMenuScreen>();
+        }
+
+        [Fact]
+        public void EveryLevelLoadsAndRuns()
+        {
+            GameRun.Play(run => AllLevels(run), trial: false);
+        }
+
+        static IEnumerable AllLevels(GameRun run)
+        {
+            yield return run.ToMainMenu();
+            var levels = new Type[] { typeof(TestLevel) }
+                .Concat(Enumerable.Range(1, 25).Select(n => typeof(Level1).Assembly.GetType("GRID_XNA_INDIE.Level" + n)))
+                .Concat(new[] { typeof(FinalLevel) });
+            foreach (Type type in levels)
+            {
+                var level = (BaseGameplayScreen)Activator.CreateInstance(type);
+                yield return run.Load(level);
+                yield return 30;
+            }
+        }
+    }
+}
