@@ -1,10 +1,6 @@
 // Stand-in for Microsoft.Xna.Framework.GamerServices, XNA's Xbox LIVE Guide and marketplace,
 // which MonoGame does not have and no registry serves. It is a plain stand-in, not a marketplace:
 // the game is always unpaid, so it runs in trial mode; only a test's own call may change that.
-using System.Runtime.CompilerServices;
-
-[assembly: InternalsVisibleTo("GRID_XNA_INDIE.Tests")]
-
 namespace Microsoft.Xna.Framework.GamerServices
 {
     public static class Guide

@@ -47,7 +47,7 @@ namespace GRID_XNA_INDIE.Tests
         }
 
         [Fact]
-        public void ThePlayerMovesJumpsLandsAndAShotRaisesAPillar()
+        public void ThePlayerMovesJumpsLandsShootsAndDies()
         {
             GameRun.Play(run => MoveJumpShoot(run));
         }
@@ -76,6 +76,19 @@ namespace GRID_XNA_INDIE.Tests
             run.PadAxis(2, 0, 0);
             yield return run.PullRightTrigger();
             yield return GameRun.Until(() => level.List_Pillar_ALL.Any(p => p.hitByElectBall && p.Matrix_Pillar.Translation.Y > 1));
+
+            // A laser wall (at x 4 to 8 past the left wall) fades the player out within a second
+            // and drops them in again high above the entrance.
+            float respawnHeight = level.Player.startingPoint.Y + level.bHeight + 40;
+            int frames = 0;
+            level.Player.Matrix_Player.Translation = new Vector3(6, 2, -3);
+            yield return GameRun.Until(() => ++frames > 0 && level.Player.Matrix_Player.Translation.Y > respawnHeight - 1);
+            Assert.True(frames < 60);
+
+            // So does falling into the gap, once the player is 40 below.
+            level.Player.Matrix_Player.Translation = new Vector3(10, 0, 5);
+            yield return GameRun.Until(() => level.Player.Matrix_Player.Translation.Y < -30);
+            yield return GameRun.Until(() => level.Player.Matrix_Player.Translation.Y > respawnHeight - 1);
         }
 
         [Fact]
