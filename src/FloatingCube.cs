@@ -13,10 +13,10 @@ namespace GRID_XNA_INDIE
         public Matrix Matrix_Cube;
         public Model Model_Cube;
 
-        public Vector3 StartPosition;
+        Vector3 StartPosition;
         Vector3 position;
 
-        public int Counter;
+        int Counter;
 
         public FloatingCube(Vector3 startPos, Model model, int counter)
         {
