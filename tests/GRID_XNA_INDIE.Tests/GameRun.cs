@@ -9,6 +9,7 @@ using EasyStorage;
 using GRID_XNA_INDIE;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -81,6 +82,11 @@ namespace GRID_XNA_INDIE.Tests
             {
                 run.DetachPad();
                 game.Dispose();
+                // MonoGame deletes a disposed game's GL context in the next frame of the loop,
+                // which is the next game's first; by then SDL has been shut down and started
+                // again, and the next context may have the same handle, which SDL would take
+                // for its current one and unset. With SDL shut down, this only forgets it.
+                typeof(GraphicsDevice).GetMethod("DisposeContexts", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
                 Guide.SetTrialModeForTest(true);
             }
             if (run.failure != null)
