@@ -31,7 +31,7 @@ namespace GRID_XNA_INDIE
             
             MenuEntry back = new MenuEntry("back");
 
-            StickSensitivity.playerIndex = 1;
+            StickSensitivity.playerIndex = (int)PlayerIndex.One;
 
             invertLookMenuEntry.Selected += invertLookMenuEntry_Selected;
             StickSensitivity.Selected += StickSensitivity_Selected;

@@ -40,7 +40,7 @@ namespace GRID_XNA_INDIE
             MenuEntry backMenuEntry = new MenuEntry("back");
 
             // Hook up menu event handlers.
-            soundEffectMenuEntry.playerIndex = 1;
+            soundEffectMenuEntry.playerIndex = (int)PlayerIndex.One;
             backMenuEntry.Selected += OnCancel;
 
             // Add entries to the menu.

@@ -693,8 +693,8 @@ namespace GRID_XNA_INDIE
                 }
 
                 // This runs every frame. The slider values overwrite the box size, and the Height
-                // slider overwrites the extension of the selected pillar. So a pillar's loaded
-                // height is replaced by the slider value as soon as that pillar is selected.
+                // slider overwrites the extension of the selected pillar, once it has taken that
+                // pillar's extension when the selection moved to it.
                 SetGlobalVariables();
                 SetPillarVariables();
                 UpdateMenuEntry(gameTime, otherScreenHasFocus, coveredByOtherScreen);
@@ -705,6 +705,11 @@ namespace GRID_XNA_INDIE
         {
             if (Array_Pillar_SelectionGrid[SlctX, SlctY] != null)
             {
+                if (Pillar_CurrentSelected != Array_Pillar_SelectionGrid[SlctX, SlctY])
+                {
+                    Pillar_CurrentSelected = Array_Pillar_SelectionGrid[SlctX, SlctY];
+                    MenuEntry_Pillar_Height.Value = Pillar_CurrentSelected.PillarExtension;
+                }
                 MenuEntry_Pillar_Type.Text = "Type: " + Array_Pillar_SelectionGrid[SlctX, SlctY].pillarType;
                 Array_Pillar_SelectionGrid[SlctX, SlctY].PillarExtension = MenuEntry_Pillar_Height.Value;
             }
@@ -732,8 +737,8 @@ namespace GRID_XNA_INDIE
                 for (int j = 0; j < Z_Width_Max; j++)
                 {
                     Array_Pillar_Ceiling[i, j].Matrix_Selector.Translation = new Vector3(i, Y_Height, j);
-                    Array_Pillar_Ceiling[i, j].Matrix_Pillar.Translation = new Vector3
-                            (Array_Pillar_Ceiling[i, j].Matrix_Pillar.Translation.X, Y_Height, Array_Pillar_Ceiling[i, j].Matrix_Pillar.Translation.Z);
+                    Array_Pillar_Ceiling[i, j].OriginialPosition = new Vector3
+                            (Array_Pillar_Ceiling[i, j].OriginialPosition.X, Y_Height, Array_Pillar_Ceiling[i, j].OriginialPosition.Z);
                 }
             }
             for (int i = 0; i < X_Length_Max; i++)
@@ -741,8 +746,8 @@ namespace GRID_XNA_INDIE
                 for (int j = 0; j < Y_Height_Max; j++)
                 {
                     Array_Pillar_Right[i, j].Matrix_Selector.Translation = new Vector3(i, j, Z_Width);
-                    Array_Pillar_Right[i, j].Matrix_Pillar.Translation = new Vector3
-                            (Array_Pillar_Right[i, j].Matrix_Pillar.Translation.X, Array_Pillar_Right[i, j].Matrix_Pillar.Translation.Y, Z_Width);
+                    Array_Pillar_Right[i, j].OriginialPosition = new Vector3
+                            (Array_Pillar_Right[i, j].OriginialPosition.X, Array_Pillar_Right[i, j].OriginialPosition.Y, Z_Width);
                 }
             }
             for (int i = 0; i < Z_Width_Max; i++)
@@ -750,8 +755,8 @@ namespace GRID_XNA_INDIE
                 for (int j = 0; j < Y_Height_Max; j++)
                 {
                     Array_Pillar_Back[i, j].Matrix_Selector.Translation = new Vector3(X_Length, j, i);
-                    Array_Pillar_Back[i, j].Matrix_Pillar.Translation = new Vector3
-                            (X_Length, Array_Pillar_Back[i, j].Matrix_Pillar.Translation.Y, Array_Pillar_Back[i, j].Matrix_Pillar.Translation.Z);
+                    Array_Pillar_Back[i, j].OriginialPosition = new Vector3
+                            (X_Length, Array_Pillar_Back[i, j].OriginialPosition.Y, Array_Pillar_Back[i, j].OriginialPosition.Z);
                 }
             }
         }
@@ -1102,6 +1107,14 @@ namespace GRID_XNA_INDIE
             DebugShapeRenderer.AddLine(new Vector3(X_Length, 0, 0), new Vector3(X_Length, Y_Height, 0), Color_FBackLine);
             DebugShapeRenderer.AddLine(new Vector3(X_Length, 0, Z_Width), new Vector3(X_Length, Y_Height, Z_Width), Color_FBackLine);
 
+            //Draw the placed pillars inside the box, then the selector over them:
+            DrawPillars(Array_Pillar_Floor, X_Length, Z_Width, viewMatrix, projection);
+            DrawPillars(Array_Pillar_Ceiling, X_Length, Z_Width, viewMatrix, projection);
+            DrawPillars(Array_Pillar_Left, X_Length, Y_Height, viewMatrix, projection);
+            DrawPillars(Array_Pillar_Right, X_Length, Y_Height, viewMatrix, projection);
+            DrawPillars(Array_Pillar_Front, Z_Width, Y_Height, viewMatrix, projection);
+            DrawPillars(Array_Pillar_Back, Z_Width, Y_Height, viewMatrix, projection);
+
             //Draw Object Information:
             try
             {
@@ -1145,6 +1158,20 @@ namespace GRID_XNA_INDIE
                 float alpha = MathHelper.Lerp(1f - TransitionAlpha, 1f, pauseAlpha / 2);
 
                 ScreenManager.FadeBackBufferToBlack(alpha);
+            }
+        }
+
+        /// <summary>
+        /// Draws the pillars of one face inside the current box; empty ones draw nothing.
+        /// </summary>
+        private void DrawPillars(SB_Pillar[,] pillars, int sizeI, int sizeJ, Matrix view, Matrix projection)
+        {
+            for (int i = 0; i < sizeI; i++)
+            {
+                for (int j = 0; j < sizeJ; j++)
+                {
+                    pillars[i, j].DrawAlphaModelPillar(ScreenManager, view, projection);
+                }
             }
         }
         #endregion

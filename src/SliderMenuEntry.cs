@@ -45,6 +45,7 @@ namespace GRID_XNA_INDIE
 		public override void Update(MenuScreen screen,bool isSelected,GameTime gameTime)
         {
             keyboardState = Keyboard.GetState();
+			gamePadState = GamePad.GetState((PlayerIndex)playerIndex);
 			
 			// The step uses the IsSelected property, while the fade uses the isSelected argument.
 			if(IsSelected)
@@ -63,10 +64,10 @@ namespace GRID_XNA_INDIE
 				}
 			}
 			
-			// The previous keyboard state is stored every frame, so a held key counts as only one
-			// step. gamePadState is never read here, so the stick tests compare two default
-			// states.
+			// The previous states are stored every frame, so a held key or stick counts as only
+			// one step.
 			previousKeyboardState = keyboardState;
+			previousGamePadState = gamePadState;
 			
 			// Smoothly animate the selection fade
 			// The entry is selected, fade in.
@@ -78,6 +79,7 @@ namespace GRID_XNA_INDIE
 		public override void Update(GameScreen screen,bool isSelected,GameTime gameTime)
         {
 			keyboardState = Keyboard.GetState();
+			gamePadState = GamePad.GetState((PlayerIndex)playerIndex);
 			
 			if(IsSelected)
 			{
@@ -94,6 +96,7 @@ namespace GRID_XNA_INDIE
 				}
 			}
 			previousKeyboardState = keyboardState;
+			previousGamePadState = gamePadState;
 			
 			// Smoothly animate the selection fade
 			// The entry is selected, fade in.

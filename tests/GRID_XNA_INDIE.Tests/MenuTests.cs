@@ -1,5 +1,6 @@
 using System.Collections;
 using System.IO;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -126,12 +127,13 @@ namespace GRID_XNA_INDIE.Tests
             var run = GameRun.Play(r => Settings(r));
 
             string[] profile = File.ReadAllLines(ProfilePath(run));
-            Assert.Equal("3", profile[1]);
+            Assert.Equal("4", profile[1]);
             Assert.Equal("1", profile[2]);
         }
 
         static IEnumerable Settings(GameRun run)
         {
+            yield return run.PlugInPad();
             yield return run.ToMainMenu();
             for (int i = 0; i < 3; i++)
                 yield return run.Tap(Keys.Down);
@@ -148,10 +150,15 @@ namespace GRID_XNA_INDIE.Tests
             yield return run.Tap(Keys.Enter);
             yield return run.UntilTop<ControlssMenuScreen>();
 
-            // Invert look, then the sensitivity slider from 2 (the default 2.5 cut down) to 3.
+            // Invert look, then the sensitivity slider from 2 (the default 2.5 cut down) to 3,
+            // and with the left stick to 4.
             yield return run.Tap(Keys.Enter);
             yield return run.Tap(Keys.Down);
             yield return run.Tap(Keys.Right);
+            run.PadAxis(0, 1);
+            yield return GameRun.Until(() => GamePad.GetState(PlayerIndex.One).ThumbSticks.Left.X > 0.5f);
+            run.PadAxis(0, 0);
+            yield return GameRun.Until(() => GamePad.GetState(PlayerIndex.One).ThumbSticks.Left.X < 0.5f);
             yield return run.Tap(Keys.Escape);
             yield return run.UntilTop<OptionsMenuScreen>();
         }

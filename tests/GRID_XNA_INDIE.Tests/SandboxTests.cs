@@ -13,8 +13,11 @@ namespace GRID_XNA_INDIE.Tests
             string[] resaved = null;
             GameRun.Play(run => SaveAndReopen(run, lines => resaved = lines));
 
-            // The length set with the slider comes back with the slot and is saved again.
+            // The length set with the slider comes back with the slot and is saved again, and so
+            // do both heights once the first pillar is selected again (and turned grey).
             Assert.Equal("11", resaved[0]);
+            Assert.Equal(new[] { "g", "0", "0", "1" }, resaved[5..9]);
+            Assert.Equal(new[] { "w", "1", "0", "2" }, resaved[12..16]);
         }
 
         static IEnumerable OpenSlotOne(GameRun run)
@@ -50,6 +53,17 @@ namespace GRID_XNA_INDIE.Tests
             yield return run.Tap(Keys.Enter);
             yield return run.Tap(Keys.D);
             yield return run.Tap(Keys.Enter);
+
+            // E goes to the pillar menu: height 2 for this pillar; A moves back to the first,
+            // whose height the slider takes (0) before Right makes it 1.
+            yield return run.Tap(Keys.E);
+            yield return run.Tap(Keys.Down);
+            yield return run.Tap(Keys.Right);
+            yield return run.Tap(Keys.Right);
+            yield return run.Tap(Keys.A);
+            yield return run.Tap(Keys.Right);
+            yield return run.Tap(Keys.Up);
+            yield return run.Tap(Keys.Q);
             yield return run.Tap(Keys.Q);
             yield return run.Tap(Keys.Right);
             for (int i = 0; i < 4; i++)
@@ -68,8 +82,11 @@ namespace GRID_XNA_INDIE.Tests
             Assert.Equal(SB_Pillar.PillarType.White, sandbox.Array_Pillar_Floor[0, 0].pillarType);
             Assert.Equal(SB_Pillar.PillarType.White, sandbox.Array_Pillar_Floor[1, 0].pillarType);
             Assert.Equal(SB_Pillar.PillarType.Empty, sandbox.Array_Pillar_Floor[2, 0].pillarType);
+            Assert.Equal(1, sandbox.Array_Pillar_Floor[0, 0].PillarExtension);
+            Assert.Equal(2, sandbox.Array_Pillar_Floor[1, 0].PillarExtension);
 
             File.Delete(slot);
+            yield return run.Tap(Keys.Enter);
             yield return Save(run);
             yield return GameRun.Until(() => File.Exists(slot));
             resaved(File.ReadAllLines(slot));
