@@ -239,11 +239,15 @@ namespace GRID_XNA_INDIE.Tests
             var levels = new Type[] { typeof(TestLevel) }
                 .Concat(Enumerable.Range(1, 25).Select(n => typeof(Level1).Assembly.GetType("GRID_XNA_INDIE.Level" + n)))
                 .Concat(new[] { typeof(FinalLevel) });
+            // Each level drops the player onto its entrance (level one greets them on the way).
             foreach (Type type in levels)
             {
                 var level = (BaseGameplayScreen)Activator.CreateInstance(type);
                 yield return run.Load(level);
-                yield return 30;
+                yield return GameRun.Until(() => level.Player.isPlayerOnGround || run.Top is OneOp_LevelMessageBoxScreen);
+                if (run.Top is OneOp_LevelMessageBoxScreen)
+                    yield return run.Tap(Keys.Enter);
+                yield return GameRun.Until(() => level.Player.isPlayerOnGround);
             }
         }
     }

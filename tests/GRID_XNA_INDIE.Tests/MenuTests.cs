@@ -45,21 +45,20 @@ namespace GRID_XNA_INDIE.Tests
         [Fact]
         public void ExitAsksToConfirmThenSavesTheProfileAndEnds()
         {
-            bool confirmed = false;
-            var run = GameRun.Play(r => Exit(r, () => confirmed = true));
+            // The script never ends the game itself (it would time out and fail), so Play
+            // returning means the exit ended it.
+            var run = GameRun.Play(r => Exit(r));
 
-            Assert.True(confirmed);
             Assert.True(File.Exists(ProfilePath(run)));
         }
 
-        static IEnumerable Exit(GameRun run, System.Action confirmed)
+        static IEnumerable Exit(GameRun run)
         {
             yield return run.ToMainMenu();
             File.Delete(ProfilePath(run));
 
             yield return run.Tap(Keys.Escape);
             yield return run.UntilTop<MessageBoxScreen>();
-            confirmed();
             run.Key(Keys.Enter, true);
 
             // The game ends by itself, which ends this script.

@@ -47,9 +47,10 @@ namespace GRID_XNA_INDIE.Tests
             yield return run.UntilTop<MainMenuScreen>();
             saved(File.ReadAllLines(Path.Combine(run.SaveFolder, Global.containerName, Global.fileName_options)));
 
+            // The graphics screen's one entry closes it.
             run.Screens.AddScreen(new GraphicsInfoMenuScreen(), PlayerIndex.One);
             yield return run.UntilTop<GraphicsInfoMenuScreen>();
-            yield return run.Tap(Keys.Escape);
+            yield return run.Tap(Keys.Enter);
             yield return run.UntilTop<MainMenuScreen>();
 
             // The debug menu switches the debug meshes on; the test level then draws them.
@@ -60,8 +61,9 @@ namespace GRID_XNA_INDIE.Tests
             yield return run.Tap(Keys.Escape);
             yield return run.UntilTop<MainMenuScreen>();
 
-            yield return run.Load(new TestLevel());
-            yield return 30;
+            var level = new TestLevel();
+            yield return run.Load(level);
+            yield return GameRun.Until(() => level.Player.isPlayerOnGround);
         }
     }
 }
