@@ -51,10 +51,9 @@ namespace GRID_XNA_INDIE
                     // A larger factor here makes the pillar drift home more slowly.
                     this.respTme = 80;
                     
-                    // Compares vector lengths only, so a position the same distance from the
-                    // origin as home would also pass. Once it passes, the pillar snaps home and
-                    // leaves the update list.
-                    if (Math.Abs(Matrix_Pillar.Translation.Length() - OriginialPosition.Length()) < 0.001f)
+                    // Once within 0.001 of home, the pillar snaps home and leaves the update
+                    // list.
+                    if (Vector3.Distance(Matrix_Pillar.Translation, OriginialPosition) < 0.001f)
                     {
                         this.Matrix_Pillar.Translation = this.OriginialPosition;
                         this.removeFromUpdate = true;
@@ -68,6 +67,8 @@ namespace GRID_XNA_INDIE
             }
             else
             {
+            // The retract delay counts frames without contact only.
+            this.counter = 0;
             count++;
             // Starts a new hit animation every 50 frames of contact, which produces the pulse.
             if(count % 50 ==0)

@@ -42,9 +42,9 @@ namespace GRID_XNA_INDIE
                 RequestedPosition = OriginialPosition;
                 respTme = 80;
 
-                // Snaps home and drops out of the update loop once its distance from the origin
-                // matches the original within 0.001.
-                if (Math.Abs(Matrix_Pillar.Translation.Length() - OriginialPosition.Length()) < 0.001f)
+                // Snaps home and drops out of the update loop once it is within 0.001 of its
+                // original position.
+                if (Vector3.Distance(Matrix_Pillar.Translation, OriginialPosition) < 0.001f)
                 {
                     Matrix_Pillar.Translation = OriginialPosition;
                     removeFromUpdate = true;

@@ -223,11 +223,11 @@ namespace GRID_XNA_INDIE
             BB_Floor = new BoundingBox(new Vector3(0, -10, 0), new Vector3(baseLength, 0, baseWidth));
             BB_Ceiling = new BoundingBox(new Vector3(0, bHeight, 0), new Vector3(baseLength, bHeight + 8, baseWidth));
             // Front of Pillar
-            BB_Front = new BoundingBox(new Vector3(0, 0, 0), new Vector3(-8, bHeight, baseWidth));
+            BB_Front = new BoundingBox(new Vector3(-8, 0, 0), new Vector3(0, bHeight, baseWidth));
             // Back of Pillar
             BB_Back = new BoundingBox(new Vector3(bLength, 0, 0), new Vector3(bLength + 8, bHeight, baseWidth));
             // Left Wall of Pillar
-            BB_LeftWall = new BoundingBox(new Vector3(0, 0, 0), new Vector3(bLength, bHeight, -8));
+            BB_LeftWall = new BoundingBox(new Vector3(0, 0, -8), new Vector3(bLength, bHeight, 0));
             // Right Wall of Pillar
             BB_RightWall = new BoundingBox(new Vector3(0, 0, baseWidth), new Vector3(bLength, bHeight, baseWidth + 8));
 
@@ -235,10 +235,10 @@ namespace GRID_XNA_INDIE
             List_OnScreeMessages.Add(new OnScreenMessage(Array_Pillar_Right[5, 0], "White Pillars","- Extends With Electric Charge\n- Slows with Stasis Field\n- Influenced By Singularity Pulses"));
 
             //Bounding Box for Entrance
-            BB_EntranceFloor = new BoundingBox(new Vector3(0, 0, 0), new Vector3(-Ent_Length, 2, Ent_OffsetFromOrigin + Ent_Width));
+            BB_EntranceFloor = new BoundingBox(new Vector3(-Ent_Length, 0, 0), new Vector3(0, 2, Ent_OffsetFromOrigin + Ent_Width));
             
             // Bounding Box for Exit
-            BB_ExitFloor = new BoundingBox(new Vector3(bLength, 0, Ent_OffsetFromOrigin), new Vector3(bLength + Ent_Length, -8, Ent_OffsetFromOrigin + Ent_Width));
+            BB_ExitFloor = new BoundingBox(new Vector3(bLength, -8, Ent_OffsetFromOrigin), new Vector3(bLength + Ent_Length, 0, Ent_OffsetFromOrigin + Ent_Width));
 
         }
 

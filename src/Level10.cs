@@ -151,9 +151,9 @@ namespace GRID_XNA_INDIE
             BB_Floor = new BoundingBox(new Vector3(0, -10, 0), new Vector3(baseLength, 1, baseWidth));
 
             BB_Ceiling = new BoundingBox(new Vector3(0, bHeight, 0), new Vector3(baseLength, bHeight + 8, baseWidth));
-            BB_Front = new BoundingBox(new Vector3(0, 0, 0), new Vector3(-8, bHeight, baseWidth));
+            BB_Front = new BoundingBox(new Vector3(-8, 0, 0), new Vector3(0, bHeight, baseWidth));
             BB_Back = new BoundingBox(new Vector3(bLength, 0, 0), new Vector3(bLength + 8, bHeight, baseWidth));
-            BB_LeftWall = new BoundingBox(new Vector3(0, 0, 0), new Vector3(bLength, bHeight, -8));
+            BB_LeftWall = new BoundingBox(new Vector3(0, 0, -8), new Vector3(bLength, bHeight, 0));
             BB_RightWall = new BoundingBox(new Vector3(0, 0,baseWidth), new Vector3(bLength, bHeight, baseWidth + 8));
 
             // adding on screen messages
@@ -162,8 +162,8 @@ namespace GRID_XNA_INDIE
                 "- Launches Player Across Map\n- Look where you want to go\n- Timing is Key"));
 
 
-            BB_EntranceFloor = new BoundingBox(new Vector3(0, 0, 0), new Vector3(-Ent_Length, 2, Ent_OffsetFromOrigin + Ent_Width));
-            BB_ExitFloor = new BoundingBox(new Vector3(bLength, 0, Ent_OffsetFromOrigin), new Vector3(bLength + Ent_Length, -8, Ent_OffsetFromOrigin + Ent_Width));
+            BB_EntranceFloor = new BoundingBox(new Vector3(-Ent_Length, 0, 0), new Vector3(0, 2, Ent_OffsetFromOrigin + Ent_Width));
+            BB_ExitFloor = new BoundingBox(new Vector3(bLength, -8, Ent_OffsetFromOrigin), new Vector3(bLength + Ent_Length, 0, Ent_OffsetFromOrigin + Ent_Width));
          
         }
 

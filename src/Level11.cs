@@ -122,7 +122,7 @@ public class Level11 :  BaseGameplayScreen {
 								List_Pillar_ALL.Add(Array_Pillar_Floor[i,j]);
 							}
 						}
-						else if((i == 15 && j == 2) || (i == 25 && j == 10) || (i == 35 && j == 25) || (i == 45 && j == 15) || (i == 55 && j == 5))
+						else if((i == 15 && j == 4) || (i == 25 && j == 10) || (i == 35 && j == 25) || (i == 45 && j == 15) || (i == 55 && j == 5))
 						{
 							AddGreenPillarGroup(i,j,(int)b);
 							AddGreenPillarGroup(i+1,j,(int)b);
@@ -141,14 +141,14 @@ public class Level11 :  BaseGameplayScreen {
 			BB_Floor = new BoundingBox(new Vector3(0,-10,0),new Vector3(baseLength,1,baseWidth));
 			BB_Ceiling = new BoundingBox(new Vector3(0,bHeight,0),new Vector3(baseLength,bHeight + 8,baseWidth));
 			
-			BB_Front = new BoundingBox(new Vector3(0, 0, 0), new Vector3(-8, bHeight, baseWidth));
+			BB_Front = new BoundingBox(new Vector3(-8, 0, 0), new Vector3(0, bHeight, baseWidth));
 			BB_Back = new BoundingBox(new Vector3(bLength, 0, 0), new Vector3(bLength + 8, bHeight, baseWidth));
 			
-			BB_LeftWall = new BoundingBox(new Vector3(0, 0, 0), new Vector3(bLength, bHeight, -8));
+			BB_LeftWall = new BoundingBox(new Vector3(0, 0, -8), new Vector3(bLength, bHeight, 0));
 			BB_RightWall = new BoundingBox(new Vector3(0, 0, baseWidth), new Vector3(bLength, bHeight, baseWidth + 8));
 			
-			BB_EntranceFloor = new BoundingBox(new Vector3(0,0,0),new Vector3(-Ent_Length,2,Ent_OffsetFromOrigin + Ent_Width));
-            BB_ExitFloor = new BoundingBox(new Vector3(bLength,0,Ent_OffsetFromOrigin),new Vector3(bLength + Ent_Length,-8,Ent_OffsetFromOrigin + Ent_Width));
+			BB_EntranceFloor = new BoundingBox(new Vector3(-Ent_Length,0,0),new Vector3(0,2,Ent_OffsetFromOrigin + Ent_Width));
+            BB_ExitFloor = new BoundingBox(new Vector3(bLength,-8,Ent_OffsetFromOrigin),new Vector3(bLength + Ent_Length,0,Ent_OffsetFromOrigin + Ent_Width));
 		}
 		/// <summary>
 		/// Writes one strong green pillar with a bounce of 0.75 at (i,j). If a cell is written

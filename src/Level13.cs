@@ -251,9 +251,9 @@ namespace GRID_XNA_INDIE
                         ));
 
             BB_Front = new BoundingBox(         //Front Wall
-                    new Vector3(0, 0, 0),
+                    new Vector3(-8, 0, 0),
                     new Vector3(
-                        -8,
+                        0,
                         bHeight,
                         baseWidth
                         ));
@@ -267,11 +267,11 @@ namespace GRID_XNA_INDIE
                         ));
 
             BB_LeftWall = new BoundingBox(      //Left Wall
-                    new Vector3(0, 0, 0),
+                    new Vector3(0, 0, -8),
                     new Vector3(
                         bLength,
                         bHeight,
-                        -8
+                        0
                         ));
 
             BB_RightWall = new BoundingBox(     //Right Wall
@@ -283,18 +283,18 @@ namespace GRID_XNA_INDIE
                         ));
 
             BB_EntranceFloor = new BoundingBox( //Start Plaform
-                    new Vector3(0, 0, 0),
+                    new Vector3(-Ent_Length, 0, 0),
                     new Vector3(
-                        -Ent_Length,
+                        0,
                         2,
                         Ent_OffsetFromOrigin + Ent_Width
                         ));
 
             BB_ExitFloor = new BoundingBox(     //Exit Plaform
-                    new Vector3(bLength, 0, Ent_OffsetFromOrigin),
+                    new Vector3(bLength, -8, Ent_OffsetFromOrigin),
                     new Vector3(
                         bLength + Ent_Length,
-                        -8,
+                        0,
                         Ent_OffsetFromOrigin + Ent_Width
                         ));
 

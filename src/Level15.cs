@@ -244,18 +244,17 @@ namespace GRID_XNA_INDIE
             // Each bounding box reaches 8 units past its surface, so it works as a thick collision
             // slab.
             BB_Ceiling = new BoundingBox(new Vector3(0, bHeight, 0), new Vector3(baseLength, bHeight + 8, baseWidth));
-            // Min and max are reversed here, with x from 0 to -8.
-            BB_Front = new BoundingBox(new Vector3(0, 0, 0), new Vector3(-8, (float)bHeight, baseWidth));
+            BB_Front = new BoundingBox(new Vector3(-8, 0, 0), new Vector3(0, (float)bHeight, baseWidth));
             BB_Back = new BoundingBox(new Vector3(bLength, 0, 0), new Vector3(bLength + 8, (float)bHeight, baseWidth));
-            BB_LeftWall = new BoundingBox(new Vector3(0, 0, 0), new Vector3(bLength, bHeight, -8));
+            BB_LeftWall = new BoundingBox(new Vector3(0, 0, -8), new Vector3(bLength, bHeight, 0));
             BB_RightWall = new BoundingBox(new Vector3(0, 0, baseWidth), new Vector3(bLength, bHeight, baseWidth + 8));
 
             List_OnScreeMessages.Add(new OnScreenMessage(new Vector3(1,1,7),"Singularity","- Pulls out Pillars from a distance\n-Allows for field of effect"));
             
             //SETUP THE BOUNDING BOX FOR THE ENTRANCE AND EXIT
-            BB_EntranceFloor = new BoundingBox(new Vector3(0,0, 0), new Vector3(-Ent_Length, 2, Ent_OffsetFromOrigin + Ent_Width));
+            BB_EntranceFloor = new BoundingBox(new Vector3(-Ent_Length,0, 0), new Vector3(0, 2, Ent_OffsetFromOrigin + Ent_Width));
             // The y range goes from 0 down to -8, so min is above max.
-            BB_ExitFloor = new BoundingBox(new Vector3(bLength, 0,Ent_OffsetFromOrigin), new Vector3(bLength + Ent_Length, -8, Ent_OffsetFromOrigin + Ent_Width));
+            BB_ExitFloor = new BoundingBox(new Vector3(bLength, -8,Ent_OffsetFromOrigin), new Vector3(bLength + Ent_Length, 0, Ent_OffsetFromOrigin + Ent_Width));
         }
 
         #endregion

@@ -229,7 +229,7 @@ namespace GRID_XNA_INDIE
                                 Array_Pillar_Left[i, j] = new LaserWallPillar(Model_LaserWall, "LeftWall", new Vector3(i * b, j * b, (bWidth - 6)));
                                 List_Pillar_ALL.Add(Array_Pillar_Left[i, j]);
                                 List_Transparent.Add(Array_Pillar_Left[i, j]);
-                                Array_Pillar_Right[i, j] = new LaserWallPillar(Model_LaserWall, "RightWall", new Vector3(i * b + (floorHeight - 0) * 4, j * b, bWidth));
+                                Array_Pillar_Right[i, j] = new LaserWallPillar(Model_LaserWall, "RightWall", new Vector3(i * b + 4, j * b, bWidth));
                                 List_Pillar_ALL.Add(Array_Pillar_Right[i, j]);
                                 List_Transparent.Add(Array_Pillar_Right[i, j]);
                             }
@@ -251,12 +251,12 @@ namespace GRID_XNA_INDIE
 
             BB_Floor = new BoundingBox(new Vector3(0, -10, 0), new Vector3(baseLength, floorHeight - 1, baseWidth));
             BB_Ceiling = new BoundingBox(new Vector3(0, bHeight, 0), new Vector3(baseLength, bHeight + 8, baseWidth));
-            BB_Front = new BoundingBox(new Vector3(0, 0, 0), new Vector3(-8, bHeight, baseWidth));
+            BB_Front = new BoundingBox(new Vector3(-8, 0, 0), new Vector3(0, bHeight, baseWidth));
             BB_Back = new BoundingBox(new Vector3(bLength, 0, 0), new Vector3(bLength + 8, bHeight, baseWidth));
-            BB_LeftWall = new BoundingBox(new Vector3(0, 0, 0), new Vector3(bLength, bHeight, -8));
+            BB_LeftWall = new BoundingBox(new Vector3(0, 0, -8), new Vector3(bLength, bHeight, 0));
             BB_RightWall = new BoundingBox(new Vector3(0, 0, baseWidth), new Vector3(bLength, bHeight, baseWidth + 8));
-            BB_EntranceFloor = new BoundingBox(new Vector3(0, 0, 0), new Vector3(-Ent_Length, 2, Ent_OffsetFromOrigin + Ent_Width));
-            BB_ExitFloor = new BoundingBox(new Vector3(bLength, 0, Ent_OffsetFromOrigin), new Vector3(bLength + Ent_Length, -8, Ent_OffsetFromOrigin + Ent_Width));
+            BB_EntranceFloor = new BoundingBox(new Vector3(-Ent_Length, 0, 0), new Vector3(0, 2, Ent_OffsetFromOrigin + Ent_Width));
+            BB_ExitFloor = new BoundingBox(new Vector3(bLength, ExitHeight - 8, Ent_OffsetFromOrigin), new Vector3(bLength + Ent_Length, ExitHeight, Ent_OffsetFromOrigin + Ent_Width));
           
         }
 

@@ -293,12 +293,12 @@ namespace GRID_XNA_INDIE
             // width and height as the grid.
             BB_Floor = new BoundingBox(new Vector3(0, -10, 0), new Vector3(baseLength, floorHeight, baseWidth));
             BB_Ceiling = new BoundingBox(new Vector3(0, baseHeight, 0), new Vector3(baseLength, baseHeight + 8, baseWidth));
-            BB_Front = new BoundingBox(new Vector3(0, 0, 0), new Vector3(-8, baseHeight, baseWidth));
+            BB_Front = new BoundingBox(new Vector3(-8, 0, 0), new Vector3(0, baseHeight, baseWidth));
             BB_Back = new BoundingBox(new Vector3(baseLength, 0, 0), new Vector3(baseLength + 8, baseHeight, baseWidth));
-            BB_LeftWall = new BoundingBox(new Vector3(0, 0, 0), new Vector3(baseLength, baseHeight, -8));
+            BB_LeftWall = new BoundingBox(new Vector3(0, 0, -8), new Vector3(baseLength, baseHeight, 0));
             BB_RightWall = new BoundingBox(new Vector3(0, 0, baseWidth), new Vector3(baseLength, baseHeight, baseWidth + 8));
-            BB_EntranceFloor = new BoundingBox(new Vector3(0, 0, 0), new Vector3(-Ent_Length, floorHeight + 1, Ent_OffsetFromOrigin + Ent_Width));
-            BB_ExitFloor = new BoundingBox(new Vector3(baseLength, 0, Ent_OffsetFromOrigin), new Vector3(baseLength + Ent_Length, -8, Ent_OffsetFromOrigin + Ent_Width));
+            BB_EntranceFloor = new BoundingBox(new Vector3(-Ent_Length, 0, 0), new Vector3(0, floorHeight + 1, Ent_OffsetFromOrigin + Ent_Width));
+            BB_ExitFloor = new BoundingBox(new Vector3(baseLength, -8, Ent_OffsetFromOrigin), new Vector3(baseLength + Ent_Length, 0, Ent_OffsetFromOrigin + Ent_Width));
         }
     }
 }

@@ -206,15 +206,13 @@ namespace GRID_XNA_INDIE {
       BB_Floor = new Microsoft.Xna.Framework.BoundingBox(new Microsoft.Xna.Framework.Vector3(0, -10, 0), new Microsoft.Xna.Framework.Vector3(baseLength, 1, baseWidth));
       BB_Ceiling = new Microsoft.Xna.Framework.BoundingBox(new Microsoft.Xna.Framework.Vector3(0, bHeight, 0), new Microsoft.Xna.Framework.Vector3(baseLength, bHeight + 8, baseWidth));
 
-      // Several boxes give a min corner larger than the max on one axis (-8, -Ent_Length). XNA
-      // BoundingBox assumes min ≤ max, so these boxes behave according to how they are tested.
-      BB_Front = new Microsoft.Xna.Framework.BoundingBox(new Microsoft.Xna.Framework.Vector3(0, 0, 0), new Microsoft.Xna.Framework.Vector3(-8, bHeight, baseWidth));
+      BB_Front = new Microsoft.Xna.Framework.BoundingBox(new Microsoft.Xna.Framework.Vector3(-8, 0, 0), new Microsoft.Xna.Framework.Vector3(0, bHeight, baseWidth));
       BB_Back = new Microsoft.Xna.Framework.BoundingBox(new Microsoft.Xna.Framework.Vector3(bLength, 0, 0), new Microsoft.Xna.Framework.Vector3(bLength + 8, bHeight, baseWidth));
-      BB_LeftWall = new Microsoft.Xna.Framework.BoundingBox(new Microsoft.Xna.Framework.Vector3(0, 0, 0), new Microsoft.Xna.Framework.Vector3(bLength, bHeight, -8));
+      BB_LeftWall = new Microsoft.Xna.Framework.BoundingBox(new Microsoft.Xna.Framework.Vector3(0, 0, -8), new Microsoft.Xna.Framework.Vector3(bLength, bHeight, 0));
       BB_RightWall = new Microsoft.Xna.Framework.BoundingBox(new Microsoft.Xna.Framework.Vector3(0, 0, baseWidth), new Microsoft.Xna.Framework.Vector3(bLength, bHeight, baseWidth + 8));
 
-      BB_EntranceFloor = new Microsoft.Xna.Framework.BoundingBox(new Microsoft.Xna.Framework.Vector3(0, 0, 0), new Microsoft.Xna.Framework.Vector3(-Ent_Length, 2, Ent_OffsetFromOrigin + Ent_Width));
-      BB_ExitFloor = new Microsoft.Xna.Framework.BoundingBox(new Microsoft.Xna.Framework.Vector3(bLength, 0, Ent_OffsetFromOrigin), new Microsoft.Xna.Framework.Vector3(bLength + Ent_Length, -8, Ent_OffsetFromOrigin + Ent_Width));
+      BB_EntranceFloor = new Microsoft.Xna.Framework.BoundingBox(new Microsoft.Xna.Framework.Vector3(-Ent_Length, 0, 0), new Microsoft.Xna.Framework.Vector3(0, 2, Ent_OffsetFromOrigin + Ent_Width));
+      BB_ExitFloor = new Microsoft.Xna.Framework.BoundingBox(new Microsoft.Xna.Framework.Vector3(bLength, -8, Ent_OffsetFromOrigin), new Microsoft.Xna.Framework.Vector3(bLength + Ent_Length, 0, Ent_OffsetFromOrigin + Ent_Width));
       #endregion BBs
     }
   }

@@ -237,10 +237,10 @@ namespace GRID_XNA_INDIE
             this.BB_Floor = new BoundingBox(new Vector3(0, -10, 0), new Vector3((float)baseLength, 0, (float)baseWidth));
             this.BB_Ceiling = new BoundingBox(new Vector3(0, bHeight, 0), new Vector3((float)baseLength, (float)bHeight + 8, (float)baseWidth));
 
-            this.BB_Front = new BoundingBox(new Vector3(0, 0, 0), new Vector3(-8, (float)bHeight, (float)baseWidth));
+            this.BB_Front = new BoundingBox(new Vector3(-8, 0, 0), new Vector3(0, (float)bHeight, (float)baseWidth));
             this.BB_Back = new BoundingBox(new Vector3(bLength, 0, 0), new Vector3((float)(bLength + 8), (float)bHeight, (float)baseWidth));
 
-            this.BB_LeftWall = new BoundingBox(new Vector3(0, 0, 0), new Vector3((float)bLength, (float)bHeight, -8));
+            this.BB_LeftWall = new BoundingBox(new Vector3(0, 0, -8), new Vector3((float)bLength, (float)bHeight, 0));
             this.BB_RightWall = new BoundingBox(new Vector3(0, 0, (float)baseWidth), new Vector3((float)bLength, (float)bHeight, (float)(baseWidth + 8)));
 
 
@@ -251,8 +251,8 @@ namespace GRID_XNA_INDIE
             #endregion
 
             #region EntranceExitStuff
-            BB_EntranceFloor = new BoundingBox(new Vector3(0, 0, 0), new Vector3(-Ent_Length, 2, Ent_OffsetFromOrigin+Ent_Width));
-            BB_ExitFloor = new BoundingBox(new Vector3(bLength, 0, Ent_OffsetFromOrigin), new Vector3(bLength + Ent_Length, -8, Ent_OffsetFromOrigin + Ent_Width));
+            BB_EntranceFloor = new BoundingBox(new Vector3(-Ent_Length, 0, 0), new Vector3(0, 2, Ent_OffsetFromOrigin+Ent_Width));
+            BB_ExitFloor = new BoundingBox(new Vector3(bLength, -8, Ent_OffsetFromOrigin), new Vector3(bLength + Ent_Length, 0, Ent_OffsetFromOrigin + Ent_Width));
             #endregion
         }
 

@@ -310,19 +310,19 @@ namespace GRID_XNA_INDIE
             BB_Floor = new BoundingBox(new Vector3(0.0f, -10.0f, 0.0f), new Vector3(baseLength, 0, baseWidth));
             BB_Ceiling = new BoundingBox(new Vector3(0.0f, bHeight, 0.0f), new Vector3(baseLength, bHeight + 8, baseWidth));
 
-            BB_Front = new BoundingBox(new Vector3(0.0f, 0.0f, 0.0f), new Vector3(-8, bHeight, baseWidth));
+            BB_Front = new BoundingBox(new Vector3(-8, 0.0f, 0.0f), new Vector3(0.0f, bHeight, baseWidth));
             BB_Back = new BoundingBox(new Vector3(bLength, 0.0f, 0.0f), new Vector3((bLength + 8), bHeight, baseWidth));
 
             //very important
-            BB_LeftWall = new BoundingBox(new Vector3(0.0f, 0.0f, 0.0f), new Vector3(bLength, bHeight, -8));
+            BB_LeftWall = new BoundingBox(new Vector3(0.0f, 0.0f, -8), new Vector3(bLength, bHeight, 0.0f));
             BB_RightWall = new BoundingBox(new Vector3(0.0f, 0.0f, baseWidth), new Vector3(bLength, bHeight, baseWidth + 8));
 
 
-            BB_EntranceFloor = new BoundingBox(new Vector3(0.0f, 0.0f, 0.0f),
-                new Vector3(-Ent_Length, 2, Ent_OffsetFromOrigin + Ent_Width));
+            BB_EntranceFloor = new BoundingBox(new Vector3(-Ent_Length, 0.0f, 0.0f),
+                new Vector3(0.0f, 2, Ent_OffsetFromOrigin + Ent_Width));
 
-            BB_ExitFloor = new BoundingBox(new Vector3(bLength, 0.0f, Ent_OffsetFromOrigin),
-                new Vector3(bLength + Ent_Length, -8, Ent_OffsetFromOrigin + Ent_Width));
+            BB_ExitFloor = new BoundingBox(new Vector3(bLength, ExitHeight - 8, Ent_OffsetFromOrigin),
+                new Vector3(bLength + Ent_Length, ExitHeight, Ent_OffsetFromOrigin + Ent_Width));
 
         }
 

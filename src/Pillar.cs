@@ -176,10 +176,10 @@ namespace GRID_XNA_INDIE
 
                     this.MovementAxis = new Vector3(0, 0, 1);
 
-                    this.BB_Upper = new BoundingBox(OriginialPosition + new Vector3(0.75f, 1.1f, -7.5f),
-                        OriginialPosition + new Vector3(0.25f, 1, -0.75f));
-                    this.BB_Front = new BoundingBox(OriginialPosition + new Vector3(-0.25f, 1, -7.5f),
-                        OriginialPosition + new Vector3(1.25f, 0, -0.25f));
+                    this.BB_Upper = new BoundingBox(OriginialPosition + new Vector3(0.25f, 1, -7.5f),
+                        OriginialPosition + new Vector3(0.75f, 1.1f, -0.75f));
+                    this.BB_Front = new BoundingBox(OriginialPosition + new Vector3(-0.25f, 0, -7.5f),
+                        OriginialPosition + new Vector3(1.25f, 1, -0.25f));
                     this.BB_Left = new BoundingBox(OriginialPosition + new Vector3(0.1f, 0.1f, 0f),
                          OriginialPosition + new Vector3(0.9f, 0.9f, 0.5f));
 
@@ -200,8 +200,8 @@ namespace GRID_XNA_INDIE
 
                     this.BB_Upper = new BoundingBox(OriginialPosition + new Vector3(0.5f, 1, 0.25f),
                         OriginialPosition + new Vector3(7.5f, 1.25f, 0.75f));
-                    this.BB_Front = new BoundingBox(OriginialPosition + new Vector3(-0.75f, 0.1f, 0.9f),
-                        OriginialPosition + new Vector3(0f, 0.9f, 0.1f));
+                    this.BB_Front = new BoundingBox(OriginialPosition + new Vector3(-0.75f, 0.1f, 0.1f),
+                        OriginialPosition + new Vector3(0f, 0.9f, 0.9f));
                     this.BB_Left = new BoundingBox(OriginialPosition + new Vector3(0f, 0, -0.25f),
                          OriginialPosition + new Vector3(7.75f, 1, 1.25f));
 
@@ -211,12 +211,12 @@ namespace GRID_XNA_INDIE
 
                     this.MovementAxis = new Vector3(1, 0, 0);
 
-                    this.BB_Upper = new BoundingBox(OriginialPosition + new Vector3(-7.5f, 1, -0.25f),
-                        OriginialPosition + new Vector3(-0.5f, 1.25f, -0.75f));
-                    this.BB_Front = new BoundingBox(OriginialPosition + new Vector3(0.75f, 0.1f, -0.9f),
-                        OriginialPosition + new Vector3(0f, 0.9f, -0.1f));
-                    this.BB_Left = new BoundingBox(OriginialPosition + new Vector3(-7.75f, 1, -1.25f),
-                         OriginialPosition + new Vector3(0f, 0, 0.25f));
+                    this.BB_Upper = new BoundingBox(OriginialPosition + new Vector3(-7.5f, 1, -0.75f),
+                        OriginialPosition + new Vector3(-0.5f, 1.25f, -0.25f));
+                    this.BB_Front = new BoundingBox(OriginialPosition + new Vector3(0f, 0.1f, -0.9f),
+                        OriginialPosition + new Vector3(0.75f, 0.9f, -0.1f));
+                    this.BB_Left = new BoundingBox(OriginialPosition + new Vector3(-7.75f, 0, -1.25f),
+                         OriginialPosition + new Vector3(0f, 1, 0.25f));
                     break;
 
                 default:
@@ -301,14 +301,9 @@ namespace GRID_XNA_INDIE
 
         public virtual void Update(GameTime gameTime, ScreenManager screenManager)
         {
-            // Outside the Normal scene state, the previous position is reset to the spawn point.
-            // The box shift below is skipped in that state, so the boxes are not moved either.
-            if(screenManager.sceneState == ScreenManager.SceneState.Normal)
+            // The boxes below follow each step the model takes, in every scene state, so they
+            // stay on the model.
             PreviousPosition = Matrix_Pillar.Translation;
-            else
-            {
-                PreviousPosition = OriginialPosition;
-            }
 
             // A stasis hit sets the target multiplier to 8. After 1000 updates it goes back to 1.
             // A new hit resets the count.
@@ -354,33 +349,30 @@ namespace GRID_XNA_INDIE
                         // forward every frame. DrawPillar later overwrites it with Matrix_Pillar.
                         Matrix_BB.Translation += Vector3.Forward;                        break;
                 }
-                if (screenManager.sceneState == ScreenManager.SceneState.Normal)
-                {
-                    // Every box moves by the same step as the model, so their offsets from the
-                    // pillar stay the same as at load time.
-                    DifferenceBtwnPosition = Matrix_Pillar.Translation - PreviousPosition;
+                // Every box moves by the same step as the model, so their offsets from the
+                // pillar stay the same as at load time.
+                DifferenceBtwnPosition = Matrix_Pillar.Translation - PreviousPosition;
 
-                    BB_Main.Max += DifferenceBtwnPosition;
-                    BB_Main.Min += DifferenceBtwnPosition;
+                BB_Main.Max += DifferenceBtwnPosition;
+                BB_Main.Min += DifferenceBtwnPosition;
 
-                    BB_Upper.Max += DifferenceBtwnPosition;
-                    BB_Upper.Min += DifferenceBtwnPosition;
+                BB_Upper.Max += DifferenceBtwnPosition;
+                BB_Upper.Min += DifferenceBtwnPosition;
 
-                    BB_Back.Max += DifferenceBtwnPosition;
-                    BB_Back.Min += DifferenceBtwnPosition;
+                BB_Back.Max += DifferenceBtwnPosition;
+                BB_Back.Min += DifferenceBtwnPosition;
 
-                    BB_Front.Max += DifferenceBtwnPosition;
-                    BB_Front.Min += DifferenceBtwnPosition;
+                BB_Front.Max += DifferenceBtwnPosition;
+                BB_Front.Min += DifferenceBtwnPosition;
 
-                    BB_Left.Max += DifferenceBtwnPosition;
-                    BB_Left.Min += DifferenceBtwnPosition;
+                BB_Left.Max += DifferenceBtwnPosition;
+                BB_Left.Min += DifferenceBtwnPosition;
 
-                    BB_Lower.Max += DifferenceBtwnPosition;
-                    BB_Lower.Min += DifferenceBtwnPosition;
+                BB_Lower.Max += DifferenceBtwnPosition;
+                BB_Lower.Min += DifferenceBtwnPosition;
 
-                    BB_Right.Max += DifferenceBtwnPosition;
-                    BB_Right.Min += DifferenceBtwnPosition;
-                }
+                BB_Right.Max += DifferenceBtwnPosition;
+                BB_Right.Min += DifferenceBtwnPosition;
 
             }
 

@@ -49,9 +49,9 @@ namespace GRID_XNA_INDIE
                     RequestedPosition = OriginialPosition;
                     respTme = 80;
 
-                    // This compares distances from the origin, not the two points. Once within
-                    // 0.001 the block snaps exactly home and leaves the update loop.
-                    if (Math.Abs(Matrix_Pillar.Translation.Length() - OriginialPosition.Length()) < 0.001f)
+                    // Once within 0.001 of its rest position the block snaps exactly home and
+                    // leaves the update loop.
+                    if (Vector3.Distance(Matrix_Pillar.Translation, OriginialPosition) < 0.001f)
                     {
                         Matrix_Pillar.Translation = OriginialPosition;
                         removeFromUpdate = true;

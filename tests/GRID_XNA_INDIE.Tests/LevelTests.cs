@@ -248,6 +248,17 @@ namespace GRID_XNA_INDIE.Tests
                 if (run.Top is OneOp_LevelMessageBoxScreen)
                     yield return run.Tap(Keys.Enter);
                 yield return GameRun.Until(() => level.Player.isPlayerOnGround);
+
+                // The level's boxes hold what lies beside them: the entrance strip, a point past
+                // the front and left walls, and the exit strip at its own height.
+                Assert.NotEqual(ContainmentType.Disjoint, level.BB_EntranceFloor.Contains(new Vector3(-1, 1, level.Ent_OffsetFromOrigin + 1)));
+                Assert.NotEqual(ContainmentType.Disjoint, level.BB_Front.Contains(new Vector3(-1, 1, 1)));
+                Assert.NotEqual(ContainmentType.Disjoint, level.BB_LeftWall.Contains(new Vector3(1, 1, -1)));
+                Assert.NotEqual(ContainmentType.Disjoint, level.BB_ExitFloor.Contains(new Vector3(level.bLength + 1, level.ExitHeight, level.Ent_OffsetFromOrigin + 1)));
+
+                // Level 11 builds five clusters of nine strong green pillars.
+                if (level is Level11)
+                    Assert.Equal(45, level.List_Pillar_Green.Count(p => p.GreenBounceAmount == 0.75f));
             }
         }
     }
