@@ -458,12 +458,12 @@ namespace GRID_XNA_INDIE
             
 
             // for opening title scene
+            // The side signs alternate from one cube to the next.
+            int multiplyDimenModifier = 1;
+            int wR = 1;
             for (int i = 0; i < 25; i++) // place cubes randomly
             {
-                int multiplyDimenModifier = 1;
-
                 int hR = 1;
-                int wR = 1;
 
 
                 Model modelToadd = Model_WhiteCube;
@@ -688,10 +688,7 @@ namespace GRID_XNA_INDIE
             if (IsActive)
             {
                 #region NonUpdateOnceStuff
-                // ElapsedGameTime.Milliseconds is only the milliseconds part of the frame time, so
-                // a single frame longer than one second adds less than its full length to the
-                // level time.
-                gameTimeMillisecs += gameTime.ElapsedGameTime.Milliseconds;
+                gameTimeMillisecs += (float)gameTime.ElapsedGameTime.TotalMilliseconds;
                 LevelCompletionTime = TimeSpan.FromMilliseconds((double)gameTimeMillisecs);
 
 
@@ -1136,15 +1133,18 @@ namespace GRID_XNA_INDIE
                         #region 4th_CHECKCEILING
                         try
                         {
-                            // Unlike the other surfaces, the ceiling pillar is not null-checked
-                            // and is added to List_Pillar_AUX with no isInUpateList or colour
-                            // test, so the same pillar can be added again on every hit.
+                            // Unlike the other surfaces, the ceiling pillar is not null-checked;
+                            // like them, it is added to List_Pillar_AUX only once.
                             if ((BB_Ceiling.Intersects(P.bS) == true && P.isAlive == true))
                             {
                                 if ((P.bS.Intersects(Array_Pillar_Ceiling[(int)P.Matrix_Ball.Translation.X, (int)P.Matrix_Ball.Translation.Z].BB_Main)))
                                 {
+                                    if (Array_Pillar_Ceiling[(int)P.Matrix_Ball.Translation.X, (int)P.Matrix_Ball.Translation.Z].isInUpateList == false
+                                            && Array_Pillar_Ceiling[(int)P.Matrix_Ball.Translation.X, (int)P.Matrix_Ball.Translation.Z].ColourOfPillar != "Orange")
+                                    {
+                                        this.List_Pillar_AUX.Add(Array_Pillar_Ceiling[(int)P.Matrix_Ball.Translation.X, (int)P.Matrix_Ball.Translation.Z]);
+                                    }
                                     Array_Pillar_Ceiling[(int)P.Matrix_Ball.Translation.X, (int)P.Matrix_Ball.Translation.Z].EBallHit_Activate();
-                                    this.List_Pillar_AUX.Add(Array_Pillar_Ceiling[(int)P.Matrix_Ball.Translation.X, (int)P.Matrix_Ball.Translation.Z]);
                                 }
                             }
                         }
@@ -1862,7 +1862,7 @@ namespace GRID_XNA_INDIE
                     pillar.EBallHit_Activate();
                     particle.Deactivate();
                 }
-                SoundEffectInstance thisSoundEffectInstance = ScreenManager.SoundEffect_EBall_Hit1.CreateInstance();
+                SoundEffect thisSoundEffect = ScreenManager.SoundEffect_EBall_Hit1;
                 // Volume falls linearly with distance over bLength: with bLength 20, a pillar 5
                 // units away plays at 0.75, and 20 or more is clamped to 0 below.
                 float theVol = 1 - Vector3.Subtract(this.Player.Matrix_Player.Translation, pillar.Matrix_Pillar.Translation).Length() / this.bLength;
@@ -1874,20 +1874,20 @@ namespace GRID_XNA_INDIE
                 int theRndInt = random.Next(1, 9);
                 if (theRndInt % 2 == 0)
                 {
-                    thisSoundEffectInstance = ScreenManager.SoundEffect_EBall_Hit2.CreateInstance();
+                    thisSoundEffect = ScreenManager.SoundEffect_EBall_Hit2;
 
                 }
                 else if (theRndInt % 3 == 0)
                 {
-                    thisSoundEffectInstance = ScreenManager.SoundEffect_EBall_Hit3.CreateInstance();
+                    thisSoundEffect = ScreenManager.SoundEffect_EBall_Hit3;
                 }
                 
 
                 theVol = Math.Max(0, theVol);
                 theVol = Math.Min(theVol, 1);
 
-                thisSoundEffectInstance.Volume = theVol;
-                thisSoundEffectInstance.Play();
+                // Played fire-and-forget, so MonoGame reuses the instance once it has finished.
+                thisSoundEffect.Play(theVol, 0, 0);
 
                 //add effects
                 List_PillarHits.Add(new PillarHitAnim(pillar, 0));

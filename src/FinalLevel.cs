@@ -128,15 +128,14 @@ namespace GRID_XNA_INDIE {
             }
 
             // finalCount starts at 1 and counts frames, so the menu load fires on frame 300 after
-            // the goal is touched, which is about five seconds at 60 updates per second. After
-            // that point it would be requested again on every further frame this screen keeps
-            // updating.
+            // the goal is touched, which is about five seconds at 60 updates per second, and only
+            // on that frame, though this screen keeps updating while it transitions off.
             if (finalTrigger) {
                 // finalAlpha eases toward 1 and drives both the white overlay and the "the end"
                 // text in Draw.
                 finalAlpha = Smooth.SmoothFloat(finalAlpha, 1, 30);
                 finalCount++;
-                if (finalCount > 300)  LoadingScreen.Load(ScreenManager, true, null, new BackgroundScreen(), new MainMenuScreen());
+                if (finalCount == 301)  LoadingScreen.Load(ScreenManager, true, null, new BackgroundScreen(), new MainMenuScreen());
             }
 
         }

@@ -26,12 +26,10 @@ namespace GRID_XNA_INDIE
         Pillar Pillar = new Pillar();
 
         /// <summary>
-        /// Sets no title or body, and Update overwrites Position from the default pillar's
-        /// translation.
+        /// An empty title and body at a fixed point.
         /// </summary>
-        public OnScreenMessage(Vector3 position)
+        public OnScreenMessage(Vector3 position) : this(position, "", "")
         {
-            Position = position;
         }
 
         public OnScreenMessage(Pillar pillar, string title, string bodyText)

@@ -884,7 +884,9 @@ namespace GRID_XNA_INDIE
                 #region Enter Side Select
                 if (selectionState == SelectionState.SideSelect)
                 {
-                    if ((keyboardState.IsKeyDown(Keys.Enter) && previousKeyboardState.IsKeyUp(Keys.Enter)) || (gamePadState.Buttons.A == ButtonState.Pressed && previousGamePadState.Buttons.A == ButtonState.Released))
+                    // As when changing a pillar's type, only the construction group takes Enter
+                    // and A here, so selecting a menu entry does not also enter a face.
+                    if (menuGroup == MenuGroup.MainConstruction && ((keyboardState.IsKeyDown(Keys.Enter) && previousKeyboardState.IsKeyUp(Keys.Enter)) || (gamePadState.Buttons.A == ButtonState.Pressed && previousGamePadState.Buttons.A == ButtonState.Released)))
                     {
                         if (highLight == HighLight.FloorHighlight)
                         {
@@ -944,7 +946,9 @@ namespace GRID_XNA_INDIE
                 }
                 #endregion
                 #region Leave Side Select
-                if (selectionState != SelectionState.SideSelect)
+                // An else, so the press that entered a face above does not also change its first
+                // pillar's type.
+                else
                 {
 
                     if ((keyboardState.IsKeyDown(Keys.Space) && previousKeyboardState.IsKeyUp(Keys.Space)) || (gamePadState.Buttons.B == ButtonState.Pressed && previousGamePadState.Buttons.B == ButtonState.Released))
@@ -955,9 +959,8 @@ namespace GRID_XNA_INDIE
                     {
                         if ((keyboardState.IsKeyDown(Keys.Enter) && previousKeyboardState.IsKeyUp(Keys.Enter)) || (gamePadState.Buttons.A == ButtonState.Pressed && previousGamePadState.Buttons.A == ButtonState.Released))
                         {
-                            // Enter and A also confirm the face choice in side select. Changing
-                            // the pillar type here only happens in the construction group, so menu
-                            // input is not handled twice.
+                            // Changing the pillar type here only happens in the construction
+                            // group, so menu input is not handled twice.
                             Array_Pillar_SelectionGrid[SlctX, SlctY].ChangePillarTyp();
                         }
                     }
@@ -1240,14 +1243,17 @@ namespace GRID_XNA_INDIE
         #region Menu Stuff:
         public void HandleMenuInput(InputState input)
         {
+            // The index is shared between the menu groups, so it is first brought into the range
+            // of the list now shown.
+            if (selectedEntry >= menuEntriesToModify.Count)
+                selectedEntry = 0;
+
             if (input.IsMenuUp(ControllingPlayer))
             {
                 ScreenManager.SoundEffect_MenuSound1.Play();
                 selectedEntry--;
 
-                // The selection wraps around at both ends. The index is shared between the two
-                // menu groups, so it may be out of range for the newly shown list until the next
-                // press.
+                // The selection wraps around at both ends.
                 if (selectedEntry < 0)
                     selectedEntry = menuEntriesToModify.Count - 1;
 

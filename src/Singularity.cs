@@ -63,10 +63,9 @@ namespace GRID_XNA_INDIE {
 
     public void DrawAlphaModel(ScreenManager ScreenManager, Matrix view, Matrix projection) {
       Matrix matrix;
-      // Multiplying by view and then overwriting the translation keeps the rotation and scale from
-      // the view while placing the halo at the ball. This is meant to turn the halo toward the
-      // camera.
-      matrix = Matrix.CreateRotationX(MathHelper.PiOver2) * Matrix.CreateScale(.22f) * view;
+      // Multiplying by the inverse view gives the halo the camera's rotation, which the view then
+      // cancels, so the halo faces the camera; the translation is replaced by the ball's.
+      matrix = Matrix.CreateRotationX(MathHelper.PiOver2) * Matrix.CreateScale(.22f) * Matrix.Invert(view);
       matrix.Translation = Matrix_Ball.Translation;
       Model model = ScreenManager.Model_Particle_Singularity_Halo;
       ScreenManager.GraphicsDevice.BlendState = BlendState.AlphaBlend;

@@ -81,10 +81,10 @@ namespace GRID_XNA_INDIE
         }
         public void DrawAlphaModel(ScreenManager ScreenManager, Matrix view, Matrix projection)
         {
-            // Multiplying by the view matrix carries the camera's rotation into the halo's
-            // orientation. The translation the view contributes is then replaced by the particle's
-            // position.
-            world = (Matrix.CreateRotationX(MathHelper.PiOver2)) * (Matrix.CreateScale(.15f))* view;
+            // Multiplying by the inverse view gives the halo the camera's rotation, which the view
+            // then cancels, so the halo faces the camera. The translation is then replaced by the
+            // particle's position.
+            world = (Matrix.CreateRotationX(MathHelper.PiOver2)) * (Matrix.CreateScale(.15f))* Matrix.Invert(view);
             world.Translation = Matrix_Ball.Translation;
 
             modelToDraw = ScreenManager.Model_Particle_Stasis_Halo;

@@ -49,7 +49,16 @@ namespace GRID_XNA_INDIE.Tests
             foreach (SB_Pillar pillar in sandbox.Array_Pillar_Floor)
                 Assert.Equal(SB_Pillar.PillarType.Empty, pillar.pillarType);
 
-            // Enter picks the floor and turns its first pillar white; D moves on, Enter again.
+            // Selecting an entry of the global menu (Q) enters no face.
+            yield return run.Tap(Keys.Q);
+            yield return run.Tap(Keys.Enter);
+            Assert.NotSame(sandbox.Array_Pillar_Floor, sandbox.Array_Pillar_SelectionGrid);
+            yield return run.Tap(Keys.E);
+
+            // Enter picks the floor, and only a second Enter turns its first pillar white; D moves
+            // on, Enter again.
+            yield return run.Tap(Keys.Enter);
+            Assert.Equal(SB_Pillar.PillarType.Empty, sandbox.Array_Pillar_Floor[0, 0].pillarType);
             yield return run.Tap(Keys.Enter);
             yield return run.Tap(Keys.D);
             yield return run.Tap(Keys.Enter);
@@ -87,9 +96,16 @@ namespace GRID_XNA_INDIE.Tests
 
             File.Delete(slot);
             yield return run.Tap(Keys.Enter);
+            yield return run.Tap(Keys.Enter);
             yield return Save(run);
             yield return GameRun.Until(() => File.Exists(slot));
             resaved(File.ReadAllLines(slot));
+
+            // The pillar menu has two entries: select there after the save entry takes its last.
+            yield return run.Tap(Keys.E);
+            yield return run.Tap(Keys.E);
+            yield return run.Tap(Keys.Enter);
+            yield return run.Tap(Keys.Enter);
         }
     }
 }
