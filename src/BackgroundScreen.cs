@@ -170,6 +170,8 @@ namespace GRID_XNA_INDIE
         public override void UnloadContent()
         {
             content.Unload();
+            sceneRenderTarget.Dispose();
+            normalDepthRenderTarget.Dispose();
         }
 
         #endregion
@@ -193,7 +195,7 @@ namespace GRID_XNA_INDIE
                 oc.UpdateCube(gameTime);
 
                 if (oc.Matrix_Cube.Translation.Z > 3000)
-                    oc.Matrix_Cube.Translation += new Vector3(0, 0, -5000);
+                    oc.StartPosition += new Vector3(0, 0, -5000);
             }
 
             base.Update(gameTime, otherScreenHasFocus, false);

@@ -113,7 +113,10 @@ namespace GRID_XNA_INDIE
         void levelNineMenuEntry_Selected(object sender, PlayerIndexEventArgs e)
         {
             if (LevelStats.LevelValues[16].Bool_OpenToPlay)
+            {
+                MediaPlayer.Stop();
                 LoadingScreen.Load(ScreenManager, true, e.PlayerIndex, new Level16());
+            }
         }
 
         void levelEightMenuEntry_Selected(object sender, PlayerIndexEventArgs e)

@@ -91,6 +91,14 @@ namespace GRID_XNA_INDIE
         }
 
         /// <summary>
+        /// Unload the content this screen loaded.
+        /// </summary>
+        public override void UnloadContent()
+        {
+            content.Unload();
+        }
+
+        /// <summary>
         /// Updates the menu entries from the profile.
         /// </summary>
         void SetMenuEntryText()

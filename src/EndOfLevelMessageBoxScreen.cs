@@ -167,7 +167,7 @@ namespace GRID_XNA_INDIE
             
             Vector2 viewportSize = new Vector2(viewport.Width, viewport.Height);
 
-            Vector2 textSize = font.MeasureString(message);
+            Vector2 textSize = borderFont.MeasureString(message);
 
             // The orange bar is sized from the title, not the message.
             Vector2 titleSize = font.MeasureString(title);

@@ -66,10 +66,8 @@ namespace GRID_XNA_INDIE
         void SetMenuEntryText()
         {
             ScreenManager.Profile.Float_SoundEffect_Volume = soundEffectMenuEntry.Value / 10f;
-            // MediaPlayer gets the profile value before it is updated from the slider, so music
-            // volume only takes effect on the next call.
-            MediaPlayer.Volume = ScreenManager.Profile.Float_Music_Volume;
             ScreenManager.Profile.Float_Music_Volume = (musicLevelMenuEntry.Value / 10f);
+            MediaPlayer.Volume = ScreenManager.Profile.Float_Music_Volume;
 
         }
 

@@ -93,9 +93,6 @@ namespace GRID_XNA_INDIE
                         errorLoadingProfileMessageBox.Accepted += errorLoadingProfileMessageBox_Accepted;
                         errorLoadingProfileMessageBox.Cancelled += errorLoadingProfileMessageBox_Cancelled;
                         ScreenManager.AddScreen(errorLoadingProfileMessageBox, ControllingPlayer);
-                        // Saves whatever profile is currently held, before the player has answered
-                        // the message box.
-                        ScreenManager.Profile.SaveProfile();
                     }
                 };
 
@@ -119,7 +116,7 @@ namespace GRID_XNA_INDIE
             GraphicsDevice graphics = ScreenManager.GraphicsDevice;
             // Height * 4 / 5 puts the prompt 80% of the way down the screen, for example at y 576
             // on a 720 px tall viewport.
-            var position = new Vector2((graphics.Viewport.Width - ScreenManager.SmallFont.MeasureString(startMenuEntry.Text).X) / 2, graphics.Viewport.Height * 4 / 5);
+            var position = new Vector2((graphics.Viewport.Width - ScreenManager.SmallFont.MeasureString("press A to start").X) / 2, graphics.Viewport.Height * 4 / 5);
 
             ScreenManager.SpriteBatch.Begin();
             // Draw the start prompt

@@ -34,41 +34,30 @@ namespace GRID_XNA_INDIE
             // See if a settings file exists, but if not, make one.
             if (Global.SaveDevice.FileExists(Global.containerName, Global.fileName_options))
             {
-                // Any failure while loading is swallowed; fields not yet read keep their current
-                // values. When no file exists, the current defaults are saved instead.
-                try
+                // A failure while loading goes to the caller, which offers the default profile;
+                // when no file exists, the current defaults are saved instead.
+                Global.SaveDevice.Load(Global.containerName, Global.fileName_options, (stream) =>
                 {
-                    Global.SaveDevice.Load(Global.containerName, Global.fileName_options, (stream) =>
+                    using (StreamReader sr = new StreamReader(stream))
                     {
-                        using (StreamReader sr = new StreamReader(stream))
+                        String_ProfileName = sr.ReadLine();
+
+                        Sensitivity = float.Parse(sr.ReadLine());
+                        isInverted = int.Parse(sr.ReadLine());
+                        Float_SoundEffect_Volume = float.Parse(sr.ReadLine());
+                        Float_Music_Volume = float.Parse(sr.ReadLine());
+
+                        // Three lines per level, in the order SaveProfile writes them; the
+                        // file must hold LevelValues.Length records. A missing line makes
+                        // int.Parse throw, leaving later levels unchanged.
+                        for (int i = 0; i < LevelStats.LevelValues.Length; i++)
                         {
-                            String_ProfileName = sr.ReadLine();
-
-                            // A bad settings line stops the remaining settings from being read,
-                            // but the level loop still starts at the next unread line.
-                            try
-                            {
-                                Sensitivity = float.Parse(sr.ReadLine());
-                                isInverted = int.Parse(sr.ReadLine());
-                                Float_SoundEffect_Volume = float.Parse(sr.ReadLine());
-                                Float_Music_Volume = float.Parse(sr.ReadLine());
-                            }
-                            catch
-                            { }
-
-                            // Three lines per level, in the order SaveProfile writes them; the
-                            // file must hold LevelValues.Length records. A missing line makes
-                            // int.Parse throw, leaving later levels unchanged.
-                            for (int i = 0; i < LevelStats.LevelValues.Length; i++)
-                            {
-                                LevelStats.LevelValues[i].Int_LevelNumber = int.Parse(sr.ReadLine());
-                                LevelStats.LevelValues[i].Double_LevelTimeInMilliSeconds = double.Parse(sr.ReadLine());
-                                LevelStats.LevelValues[i].Bool_OpenToPlay = bool.Parse(sr.ReadLine());
-                            }
+                            LevelStats.LevelValues[i].Int_LevelNumber = int.Parse(sr.ReadLine());
+                            LevelStats.LevelValues[i].Double_LevelTimeInMilliSeconds = double.Parse(sr.ReadLine());
+                            LevelStats.LevelValues[i].Bool_OpenToPlay = bool.Parse(sr.ReadLine());
                         }
-                    });
-                }
-                catch { }
+                    }
+                });
             }
             else
             {

@@ -63,8 +63,10 @@ namespace GRID_XNA_INDIE.Tests
             Directory.CreateDirectory(Path.GetDirectoryName(ProfilePath));
             File.WriteAllText(ProfilePath, "name\nnot a number\n");
 
+            // The failure reaches the caller (PressStartScreen offers the default profile) before
+            // any level line is read.
             var profile = new Profile();
-            profile.LoadProfile(null);
+            Assert.Throws<FormatException>(() => profile.LoadProfile(null));
 
             Assert.Equal(2.5f, profile.Sensitivity);
             Assert.Equal(level3Time, level3.Double_LevelTimeInMilliSeconds);

@@ -39,5 +39,27 @@ namespace GRID_XNA_INDIE.Tests
             tops.Add(run.Top.GetType().Name);
             readSong();
         }
+
+        [Fact]
+        public void ADamagedProfileAsksBeforeAnythingIsWrittenAndAGoesOnWithTheDefaultsSaved()
+        {
+            GameRun.Play(run => DamagedProfile(run));
+        }
+
+        static IEnumerable DamagedProfile(GameRun run)
+        {
+            string path = Path.Combine(run.SaveFolder, Global.containerName, Global.fileName_options);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, "name\nnot a number\n");
+
+            yield return run.UntilTop<PressStartScreen>();
+            yield return run.Tap(Keys.Enter);
+            yield return run.UntilTop<MessageBoxScreen>();
+            Assert.Equal("name\nnot a number\n", File.ReadAllText(path));
+
+            yield return run.Tap(Keys.Enter);
+            yield return run.UntilTop<MainMenuScreen>();
+            Assert.Equal(2.5f, float.Parse(File.ReadAllLines(path)[1]));
+        }
     }
 }

@@ -2,6 +2,7 @@ using System.Collections;
 using System.IO;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
 using Xunit;
 
 namespace GRID_XNA_INDIE.Tests
@@ -32,7 +33,7 @@ namespace GRID_XNA_INDIE.Tests
             string[] profile = null;
             GameRun.Play(run => Screens(run, p => profile = p));
 
-            // The music volume went from 5 to 6 tenths and was saved.
+            // The music volume went from 5 to 6 tenths, was saved and plays.
             Assert.Equal(0.6f, float.Parse(profile[4]));
         }
 
@@ -46,6 +47,7 @@ namespace GRID_XNA_INDIE.Tests
             yield return run.Tap(Keys.Escape);
             yield return run.UntilTop<MainMenuScreen>();
             saved(File.ReadAllLines(Path.Combine(run.SaveFolder, Global.containerName, Global.fileName_options)));
+            Assert.Equal(0.6f, MediaPlayer.Volume);
 
             // The graphics screen's one entry closes it.
             run.Screens.AddScreen(new GraphicsInfoMenuScreen(), PlayerIndex.One);
