@@ -77,6 +77,16 @@ namespace GRID_XNA_INDIE.Tests
             yield return run.PullRightTrigger();
             yield return GameRun.Until(() => level.List_Pillar_ALL.Any(p => p.hitByElectBall && p.Matrix_Pillar.Translation.Y > 1));
 
+            // A left-wall pillar, hit and standing out of the wall, pushes back a player who walks
+            // into its side.
+            Pillar wall = level.Array_Pillar_Left[10, 0];
+            level.List_Pillar_AUX.Add(wall);
+            wall.EBallHit_Activate();
+            yield return GameRun.Until(() => wall.Matrix_Pillar.Translation.Z > 3.9f);
+            level.Player.Matrix_Player.Translation = new Vector3(9.9f, 0, 2);
+            yield return 2;
+            Assert.True(level.Player.Matrix_Player.Translation.X < 9.5f);
+
             // A laser wall (at x 4 to 8 past the left wall) fades the player out within a second
             // and drops them in again high above the entrance.
             float respawnHeight = level.Player.startingPoint.Y + level.bHeight + 40;
