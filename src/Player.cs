@@ -31,8 +31,8 @@ namespace GRID_XNA_INDIE
         Vector3 force = Vector3.Zero;
 
         /// <summary>
-        /// Two units square around the feet and from 0.1 below them to 1.2 above. The pillars'
-        /// landing boxes are given corner to corner the wrong way round in X and Z, so they meet
+        /// Two units square around the feet and from 0.1 below them to 1.2 above. The floor
+        /// pillars' landing boxes are given corner to corner the wrong way round, so they meet
         /// this box only while the feet stand within the pillar's one-unit cell; in Y the box
         /// reaches the landing band while standing, and leaves it after the first 0.2 of a jump.
         /// </summary>
