@@ -116,11 +116,12 @@ namespace GRID_XNA_INDIE
             GraphicsDevice graphics = ScreenManager.GraphicsDevice;
             // Height * 4 / 5 puts the prompt 80% of the way down the screen, for example at y 576
             // on a 720 px tall viewport.
-            var position = new Vector2((graphics.Viewport.Width - ScreenManager.SmallFont.MeasureString("press A to start").X) / 2, graphics.Viewport.Height * 4 / 5);
+            string prompt = "press A to start";
+            var position = new Vector2((graphics.Viewport.Width - ScreenManager.SmallFont.MeasureString(prompt).X) / 2, graphics.Viewport.Height * 4 / 5);
 
             ScreenManager.SpriteBatch.Begin();
             // Draw the start prompt
-            ScreenManager.SpriteBatch.DrawString(ScreenManager.SmallFont, "press A to start", position,
+            ScreenManager.SpriteBatch.DrawString(ScreenManager.SmallFont, prompt, position,
                 Color.Black * TransitionAlpha);
             ScreenManager.SpriteBatch.End();
         }
