@@ -16,34 +16,34 @@ namespace GRID_XNA_INDIE
 
         public override void LoadContent()
         {
-            this.levelNumber = 5;
+            levelNumber = 5;
             // These dimensions must be set before base.LoadContent and CreateGrid, since both read
             // bLength, bWidth and bHeight.
-            base.bLength = 30;
-            base.bWidth = 16;
-            base.bHeight = 5;
+            bLength = 30;
+            bWidth = 16;
+            bHeight = 5;
             base.LoadContent();
-            this.CreateGrid(base.bLength, base.bWidth, base.bHeight, 1);
+            CreateGrid(bLength, bWidth, bHeight, 1);
             // Pillars are only created in CreateGrid, so their content has to be loaded after the
             // grid exists.
             foreach (Pillar p in List_Pillar_ALL)
             {
                 p.LoadContent(content);
             }
-            base.GameTitle = "level 5 : jump...jump and aim...";
+            GameTitle = "level 5 : jump...jump and aim...";
 
 
             // Resetting elapsed time keeps the long load from counting as one large first update
             // step.
             ScreenManager.Game.ResetElapsedTime();
 
-            base.MaxWeapon = 1;
+            MaxWeapon = 1;
 
             // Music is only started when nothing plays, so a retry or level change does not
             // restart a running song.
             if (MediaPlayer.State == MediaState.Stopped)
             {
-                MediaPlayer.Play(this.ScreenManager.Song_Chapter1);
+                MediaPlayer.Play(ScreenManager.Song_Chapter1);
             }
         }
 
@@ -54,17 +54,17 @@ namespace GRID_XNA_INDIE
 
             // The trigger is tested on every update while the player overlaps it; isDone is the
             // only guard against opening a popup each frame.
-            if (this.Player.BB_Player.Intersects(this.BB_exitTriggerBox))
+            if (Player.BB_Player.Intersects(BB_exitTriggerBox))
             {
-                if (!this.isDone)
+                if (!isDone)
                 {
-                    base.FinalString();
-                    EndOfLevelMessageBoxScreen confirmExitMessageBox = new EndOfLevelMessageBoxScreen(base.message, base.titleBlock);
+                    FinalString();
+                    EndOfLevelMessageBoxScreen confirmExitMessageBox = new EndOfLevelMessageBoxScreen(message, titleBlock);
 
-                    confirmExitMessageBox.Accepted += new EventHandler<PlayerIndexEventArgs>(this.endOfLevelMessageBox_Accepted);
-                    confirmExitMessageBox.Cancelled += new EventHandler<PlayerIndexEventArgs>(this.endOfLevelMessageBox_Cancelled);
+                    confirmExitMessageBox.Accepted += new EventHandler<PlayerIndexEventArgs>(endOfLevelMessageBox_Accepted);
+                    confirmExitMessageBox.Cancelled += new EventHandler<PlayerIndexEventArgs>(endOfLevelMessageBox_Cancelled);
 
-                    base.ScreenManager.AddScreen(confirmExitMessageBox, ControllingPlayer);
+                    ScreenManager.AddScreen(confirmExitMessageBox, ControllingPlayer);
                 }
             }
         }
@@ -74,18 +74,12 @@ namespace GRID_XNA_INDIE
         /// </summary>
         private void endOfLevelMessageBox_Cancelled(object sender, PlayerIndexEventArgs e)
         {
-            LoadingScreen.Load(base.ScreenManager, true, base.ControllingPlayer, new GameScreen[]
-				{
-					new Level5()
-				});
+            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new Level5());
         }
 
         private void endOfLevelMessageBox_Accepted(object sender, PlayerIndexEventArgs e)
         {
-            LoadingScreen.Load(base.ScreenManager, true, base.ControllingPlayer, new GameScreen[]
-				{
-					new Level6()
-				});
+            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new Level6());
         }
 
         public override void Draw(GameTime gameTime)
@@ -111,12 +105,12 @@ namespace GRID_XNA_INDIE
 
             #region EntranceExit
 
-            Pillar FrontWall = new Pillar(this.Model_Landing, "FrontWall", new Vector3(0, EntranceHeight, (float)Ent_OffsetFromOrigin));
+            Pillar FrontWall = new Pillar(Model_Landing, "FrontWall", new Vector3(0, EntranceHeight, Ent_OffsetFromOrigin));
 
 
             // The exit landing sits at x = bLength, the far end of the floor, and is shifted 4
             // units in z from the entrance.
-            Pillar BackWall = new Pillar(this.Model_Landing, "BackWall", new Vector3(this.bLength, ExitHeight, (float)(Ent_OffsetFromOrigin + 4)));
+            Pillar BackWall = new Pillar(Model_Landing, "BackWall", new Vector3(bLength, ExitHeight, Ent_OffsetFromOrigin + 4));
 
             List_Pillar_ALL.Add(FrontWall);
             List_Pillar_ALL.Add(BackWall);
@@ -132,30 +126,30 @@ namespace GRID_XNA_INDIE
                     // from the red pillar and its eight neighbours.
                     if(z<7||z>25)
                     {
-                        Array_Pillar_Floor[z, x] = new WhitePillar(this.Model_WhitePillar, "Floor", new Vector3(z * b + 1f, 0, x * b + 1f));
+                        Array_Pillar_Floor[z, x] = new WhitePillar(Model_WhitePillar, "Floor", new Vector3(z * b + 1f, 0, x * b + 1f));
 
                         List_Pillar_ALL.Add(Array_Pillar_Floor[z, x]);
                     }
                     else if(z == 18 && x == 8)
                     {
-                        RedPillar temp = new RedPillar(this.Model_RedPillar, "Floor", new Vector3(z * b + 1f, 0, x * b + 1f));
+                        RedPillar temp = new RedPillar(Model_RedPillar, "Floor", new Vector3(z * b + 1f, 0, x * b + 1f));
                         // Neighbours start at y = -4, below the floor. The red pillar holds them
                         // in its list, so it can raise them, which makes a landing pad.
-                        Array_Pillar_Floor[z-1, x-1] = new WhitePillar(this.Model_WhitePillar, "Floor", new Vector3((z-1) * b + 1f, -4, (x-1) * b + 1f));
+                        Array_Pillar_Floor[z-1, x-1] = new WhitePillar(Model_WhitePillar, "Floor", new Vector3((z-1) * b + 1f, -4, (x-1) * b + 1f));
 
-                        Array_Pillar_Floor[z - 1, x] = new WhitePillar(this.Model_WhitePillar, "Floor", new Vector3((z - 1) * b + 1f, -4, (x) * b + 1f));
+                        Array_Pillar_Floor[z - 1, x] = new WhitePillar(Model_WhitePillar, "Floor", new Vector3((z - 1) * b + 1f, -4, (x) * b + 1f));
 
-                        Array_Pillar_Floor[z - 1, x+1] = new WhitePillar(this.Model_WhitePillar, "Floor", new Vector3((z - 1) * b + 1f, -4, (x+1) * b + 1f));
+                        Array_Pillar_Floor[z - 1, x+1] = new WhitePillar(Model_WhitePillar, "Floor", new Vector3((z - 1) * b + 1f, -4, (x+1) * b + 1f));
 
-                        Array_Pillar_Floor[z, x-1] = new WhitePillar(this.Model_WhitePillar, "Floor", new Vector3((z) * b + 1f, -4, (x - 1) * b + 1f));
+                        Array_Pillar_Floor[z, x-1] = new WhitePillar(Model_WhitePillar, "Floor", new Vector3((z) * b + 1f, -4, (x - 1) * b + 1f));
 
-                        Array_Pillar_Floor[z, x+1] = new WhitePillar(this.Model_WhitePillar, "Floor", new Vector3((z) * b + 1f, -4, (x + 1) * b + 1f));
+                        Array_Pillar_Floor[z, x+1] = new WhitePillar(Model_WhitePillar, "Floor", new Vector3((z) * b + 1f, -4, (x + 1) * b + 1f));
 
-                        Array_Pillar_Floor[z + 1, x-1] = new WhitePillar(this.Model_WhitePillar, "Floor", new Vector3((z + 1) * b + 1f, -4, (x - 1) * b + 1f));
+                        Array_Pillar_Floor[z + 1, x-1] = new WhitePillar(Model_WhitePillar, "Floor", new Vector3((z + 1) * b + 1f, -4, (x - 1) * b + 1f));
 
-                        Array_Pillar_Floor[z + 1, x] = new WhitePillar(this.Model_WhitePillar, "Floor", new Vector3((z + 1) * b + 1f, -4, (x) * b + 1f));
+                        Array_Pillar_Floor[z + 1, x] = new WhitePillar(Model_WhitePillar, "Floor", new Vector3((z + 1) * b + 1f, -4, (x) * b + 1f));
 
-                        Array_Pillar_Floor[z + 1, x+1] = new WhitePillar(this.Model_WhitePillar, "Floor", new Vector3((z + 1) * b + 1f, -4, (x + 1) * b + 1f));
+                        Array_Pillar_Floor[z + 1, x+1] = new WhitePillar(Model_WhitePillar, "Floor", new Vector3((z + 1) * b + 1f, -4, (x + 1) * b + 1f));
 
                         temp.List_ThisPillar_List.Add(Array_Pillar_Floor[z - 1, x - 1]);
 
@@ -186,7 +180,7 @@ namespace GRID_XNA_INDIE
                             List_Pillar_ALL.Add(wp);
                         }
 
-                        this.List_Pillar_Red.Add(Array_Pillar_Floor[z, x]);
+                        List_Pillar_Red.Add(Array_Pillar_Floor[z, x]);
                     }
 
                 }
@@ -203,8 +197,8 @@ namespace GRID_XNA_INDIE
                     // laser branch.
                     if (z == 7 && y < 4)
                     {
-                        Array_Pillar_Left[z, y] = new Pillar(this.Model_GrayPillar, "LeftWall", new Vector3(z * b, y * b, 8));
-                        Array_Pillar_Right[z, y] = new Pillar(this.Model_GrayPillar, "RightWall", new Vector3(z * b + 1f, y * b, (float)baseWidth - 8));
+                        Array_Pillar_Left[z, y] = new Pillar(Model_GrayPillar, "LeftWall", new Vector3(z * b, y * b, 8));
+                        Array_Pillar_Right[z, y] = new Pillar(Model_GrayPillar, "RightWall", new Vector3(z * b + 1f, y * b, baseWidth - 8));
                         List_Pillar_ALL.Add(Array_Pillar_Left[z, y]);
                         List_Pillar_ALL.Add(Array_Pillar_Right[z, y]);
                     }
@@ -215,7 +209,7 @@ namespace GRID_XNA_INDIE
                         // is skipped by the gray-column branch.
                         if(z % 4 == 0)
                         {
-                            LaserWallPillar temp = new LaserWallPillar(this.Model_LaserWall, "LeftWall", new Vector3(z * b, y * b, 0));
+                            LaserWallPillar temp = new LaserWallPillar(Model_LaserWall, "LeftWall", new Vector3(z * b, y * b, 0));
 
                             List_Pillar_ALL.Add(temp);
 
@@ -223,7 +217,7 @@ namespace GRID_XNA_INDIE
                             // apart from opaque pillars.
                             List_Transparent.Add(temp);
 
-                            temp = new LaserWallPillar (this.Model_LaserWall, "RightWall", new Vector3(z * b + 4f, y * b, (float)baseWidth));
+                            temp = new LaserWallPillar (Model_LaserWall, "RightWall", new Vector3(z * b + 4f, y * b, baseWidth));
                             List_Pillar_ALL.Add(temp);
                             List_Transparent.Add(temp);
                         }
@@ -234,20 +228,20 @@ namespace GRID_XNA_INDIE
 
             // The floor box runs from y = -10 up to 0, so anything that falls below the surface
             // still intersects it.
-            this.BB_Floor = new BoundingBox(new Vector3(0, -10, 0), new Vector3((float)baseLength, 0, (float)baseWidth));
-            this.BB_Ceiling = new BoundingBox(new Vector3(0, bHeight, 0), new Vector3((float)baseLength, (float)bHeight + 8, (float)baseWidth));
+            BB_Floor = new BoundingBox(new Vector3(0, -10, 0), new Vector3(baseLength, 0, baseWidth));
+            BB_Ceiling = new BoundingBox(new Vector3(0, bHeight, 0), new Vector3(baseLength, bHeight + 8, baseWidth));
 
-            this.BB_Front = new BoundingBox(new Vector3(-8, 0, 0), new Vector3(0, (float)bHeight, (float)baseWidth));
-            this.BB_Back = new BoundingBox(new Vector3(bLength, 0, 0), new Vector3((float)(bLength + 8), (float)bHeight, (float)baseWidth));
+            BB_Front = new BoundingBox(new Vector3(-8, 0, 0), new Vector3(0, bHeight, baseWidth));
+            BB_Back = new BoundingBox(new Vector3(bLength, 0, 0), new Vector3(bLength + 8, bHeight, baseWidth));
 
-            this.BB_LeftWall = new BoundingBox(new Vector3(0, 0, -8), new Vector3((float)bLength, (float)bHeight, 0));
-            this.BB_RightWall = new BoundingBox(new Vector3(0, 0, (float)baseWidth), new Vector3((float)bLength, (float)bHeight, (float)(baseWidth + 8)));
+            BB_LeftWall = new BoundingBox(new Vector3(0, 0, -8), new Vector3(bLength, bHeight, 0));
+            BB_RightWall = new BoundingBox(new Vector3(0, 0, baseWidth), new Vector3(bLength, bHeight, baseWidth + 8));
 
 
             #region OnScreenMessages
             // List_Pillar_Red[0] exists only because the single red pillar was added above.
             // Without a red pillar this index throws.
-            this.List_OnScreeMessages.Add(new OnScreenMessage(List_Pillar_Red[0], "Red Pillars", "- Extends With Electric Charge\n- Extends Surrounding Pillars\n- Allows for Better Landing"));
+            List_OnScreeMessages.Add(new OnScreenMessage(List_Pillar_Red[0], "Red Pillars", "- Extends With Electric Charge\n- Extends Surrounding Pillars\n- Allows for Better Landing"));
             #endregion
 
             #region EntranceExitStuff

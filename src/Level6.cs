@@ -17,30 +17,30 @@ namespace GRID_XNA_INDIE
 
         public override void LoadContent()
         {
-            this.levelNumber = 6;
+            levelNumber = 6;
             // These dimensions must be set before base.LoadContent and CreateGrid, since both read
             // bLength, bWidth and bHeight.
-            base.bLength = 30;
-            base.bWidth = 16;
-            base.bHeight = 6;
+            bLength = 30;
+            bWidth = 16;
+            bHeight = 6;
             base.LoadContent();
-            this.CreateGrid(base.bLength, base.bWidth, base.bHeight, 1);
+            CreateGrid(bLength, bWidth, bHeight, 1);
             // Pillars are only created in CreateGrid, so their content has to be loaded after the
             // grid exists.
             foreach (Pillar p in List_Pillar_ALL)
             {
                 p.LoadContent(content);
             }
-            base.GameTitle = "level 6 : mind the gap...";
+            GameTitle = "level 6 : mind the gap...";
 
             ScreenManager.Game.ResetElapsedTime();
 
             // Electric ball and stasis, as in level five.
-            base.MaxWeapon = 1;
+            MaxWeapon = 1;
 
             if (MediaPlayer.State == MediaState.Stopped)
             {
-                MediaPlayer.Play(this.ScreenManager.Song_Chapter1);
+                MediaPlayer.Play(ScreenManager.Song_Chapter1);
             }
         }
 
@@ -51,17 +51,17 @@ namespace GRID_XNA_INDIE
 
             // isDone is the only guard against opening a popup each frame the player overlaps
             // the trigger.
-            if (this.Player.BB_Player.Intersects(this.BB_exitTriggerBox))
+            if (Player.BB_Player.Intersects(BB_exitTriggerBox))
             {
-                if (!this.isDone)
+                if (!isDone)
                 {
-                    base.FinalString();
-                    EndOfLevelMessageBoxScreen confirmExitMessageBox = new EndOfLevelMessageBoxScreen(base.message, base.titleBlock);
+                    FinalString();
+                    EndOfLevelMessageBoxScreen confirmExitMessageBox = new EndOfLevelMessageBoxScreen(message, titleBlock);
 
-                    confirmExitMessageBox.Accepted += new EventHandler<PlayerIndexEventArgs>(this.endOfLevelMessageBox_Accepted);
-                    confirmExitMessageBox.Cancelled += new EventHandler<PlayerIndexEventArgs>(this.endOfLevelMessageBox_Cancelled);
+                    confirmExitMessageBox.Accepted += new EventHandler<PlayerIndexEventArgs>(endOfLevelMessageBox_Accepted);
+                    confirmExitMessageBox.Cancelled += new EventHandler<PlayerIndexEventArgs>(endOfLevelMessageBox_Cancelled);
 
-                    base.ScreenManager.AddScreen(confirmExitMessageBox, ControllingPlayer);
+                    ScreenManager.AddScreen(confirmExitMessageBox, ControllingPlayer);
                 }
             }
         }
@@ -71,18 +71,12 @@ namespace GRID_XNA_INDIE
         /// </summary>
         private void endOfLevelMessageBox_Cancelled(object sender, PlayerIndexEventArgs e)
         {
-            LoadingScreen.Load(base.ScreenManager, true, base.ControllingPlayer, new GameScreen[]
-				{
-					new Level6()
-				});
+            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new Level6());
         }
 
         private void endOfLevelMessageBox_Accepted(object sender, PlayerIndexEventArgs e)
         {
-            LoadingScreen.Load(base.ScreenManager, true, base.ControllingPlayer, new GameScreen[]
-				{
-					new Level7()
-				});
+            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new Level7());
         }
 
         public override void Draw(GameTime gameTime)
@@ -108,9 +102,9 @@ namespace GRID_XNA_INDIE
 
             #region EntranceExit
 
-            Pillar FrontWall = new Pillar(this.Model_Landing, "FrontWall", new Vector3(0, EntranceHeight, (float)Ent_OffsetFromOrigin));
+            Pillar FrontWall = new Pillar(Model_Landing, "FrontWall", new Vector3(0, EntranceHeight, Ent_OffsetFromOrigin));
 
-            Pillar BackWall = new Pillar(this.Model_Landing, "BackWall", new Vector3(this.bLength, ExitHeight, (float)(Ent_OffsetFromOrigin + 4)));
+            Pillar BackWall = new Pillar(Model_Landing, "BackWall", new Vector3(bLength, ExitHeight, Ent_OffsetFromOrigin + 4));
 
             List_Pillar_ALL.Add(FrontWall);
             List_Pillar_ALL.Add(BackWall);
@@ -125,7 +119,7 @@ namespace GRID_XNA_INDIE
                     // Rows 0 to 5 and 25 to 29 get a full floor; rows 6 to 24 are the gap.
                     if (z < 6 || z > 24)
                     {
-                        Array_Pillar_Floor[z, x] = new WhitePillar(this.Model_WhitePillar, "Floor", new Vector3(z * b + 1f, 0, x * b + 1f));
+                        Array_Pillar_Floor[z, x] = new WhitePillar(Model_WhitePillar, "Floor", new Vector3(z * b + 1f, 0, x * b + 1f));
 
                         List_Pillar_ALL.Add(Array_Pillar_Floor[z, x]);
                     }
@@ -148,10 +142,10 @@ namespace GRID_XNA_INDIE
                     // has to be timed, or the pillars slowed with stasis.
                     if (z == 15 && y < 4)
                     {
-                        Array_Pillar_Left[z, y] = new OrangePillar(this.Model_OrangePillar, "LeftWall",
+                        Array_Pillar_Left[z, y] = new OrangePillar(Model_OrangePillar, "LeftWall",
                             new Vector3(z * b, y * b, 0), 8, baseWidth / 2, (y + 2) * 4);
-                        Array_Pillar_Right[z, y] = new OrangePillar(this.Model_OrangePillar, "RightWall",
-                            new Vector3(z * b + 1f, y * b, (float)baseWidth), 8, baseWidth / 2, (y + 2) * 4);
+                        Array_Pillar_Right[z, y] = new OrangePillar(Model_OrangePillar, "RightWall",
+                            new Vector3(z * b + 1f, y * b, baseWidth), 8, baseWidth / 2, (y + 2) * 4);
 
                         List_Pillar_Orange.Add(Array_Pillar_Left[z, y]);
                         List_Pillar_Orange.Add(Array_Pillar_Right[z, y]);
@@ -165,14 +159,14 @@ namespace GRID_XNA_INDIE
 
             // The floor box runs from y = -10 up to 0, so anything that falls below the surface
             // still intersects it.
-            this.BB_Floor = new BoundingBox(new Vector3(0, -10, 0), new Vector3((float)baseLength, 0, (float)baseWidth));
-            this.BB_Ceiling = new BoundingBox(new Vector3(0, bHeight, 0), new Vector3((float)baseLength, (float)bHeight + 8, (float)baseWidth));
+            BB_Floor = new BoundingBox(new Vector3(0, -10, 0), new Vector3(baseLength, 0, baseWidth));
+            BB_Ceiling = new BoundingBox(new Vector3(0, bHeight, 0), new Vector3(baseLength, bHeight + 8, baseWidth));
 
-            this.BB_Front = new BoundingBox(new Vector3(-8, 0, 0), new Vector3(0, (float)bHeight, (float)baseWidth));
-            this.BB_Back = new BoundingBox(new Vector3(bLength, 0, 0), new Vector3((float)(bLength + 8), (float)bHeight, (float)baseWidth));
+            BB_Front = new BoundingBox(new Vector3(-8, 0, 0), new Vector3(0, bHeight, baseWidth));
+            BB_Back = new BoundingBox(new Vector3(bLength, 0, 0), new Vector3(bLength + 8, bHeight, baseWidth));
 
-            this.BB_LeftWall = new BoundingBox(new Vector3(0, 0, -8), new Vector3((float)bLength, (float)bHeight, 0));
-            this.BB_RightWall = new BoundingBox(new Vector3(0, 0, (float)baseWidth), new Vector3((float)bLength, (float)bHeight, (float)(baseWidth + 8)));
+            BB_LeftWall = new BoundingBox(new Vector3(0, 0, -8), new Vector3(bLength, bHeight, 0));
+            BB_RightWall = new BoundingBox(new Vector3(0, 0, baseWidth), new Vector3(bLength, bHeight, baseWidth + 8));
 
             #region EntranceExitStuff
             BB_EntranceFloor = new BoundingBox(new Vector3(-Ent_Length, 0, 0), new Vector3(0, 2, Ent_OffsetFromOrigin+Ent_Width));
