@@ -107,7 +107,7 @@ namespace GRID_XNA_INDIE
         private void endOfLevelMessageBox_Cancelled(object sender, PlayerIndexEventArgs e)
         {
             // Cancel restarts this level with a new instance.
-            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new GameScreen[] { new Level15() });
+            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new Level15());
         }
 
 
@@ -115,7 +115,7 @@ namespace GRID_XNA_INDIE
         {
             
             // Accept moves on to level 16.
-            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new GameScreen[] { new Level16() });
+            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new Level16());
         }
 
         #endregion
@@ -153,13 +153,12 @@ namespace GRID_XNA_INDIE
             Array_Pillar_Entrance = new Pillar[Ent_Length, Ent_Width];
             Array_Pillar_Exit = new Pillar[Ent_Length, Ent_Width];
 
-            // These names only label end pieces; they are walls at the entrance (front) and exit
-            // (back), not floor and ceiling.
-            Pillar floor = new Pillar(this.Model_Landing, "FrontWall", new Vector3(0, 0, Ent_OffsetFromOrigin));
-            Pillar cieling = new Pillar(this.Model_Landing, "BackWall", new Vector3(bLength, 0, Ent_OffsetFromOrigin + 4));
+            // The landings at the entrance (front) and exit (back).
+            Pillar frontWall = new Pillar(this.Model_Landing, "FrontWall", new Vector3(0, 0, Ent_OffsetFromOrigin));
+            Pillar backWall = new Pillar(this.Model_Landing, "BackWall", new Vector3(bLength, 0, Ent_OffsetFromOrigin + 4));
 
-            List_Pillar_ALL.Add(floor);
-            List_Pillar_ALL.Add(cieling);
+            List_Pillar_ALL.Add(frontWall);
+            List_Pillar_ALL.Add(backWall);
 
             for (int i = 0; i < baseLength; i++)
             {
@@ -168,7 +167,7 @@ namespace GRID_XNA_INDIE
                     // Only the first 5 rows of floor get pillars; the rest of the floor has none.
                     if (i < 5)
                     {
-                        Array_Pillar_Floor[i, j] = new Pillar(this.Model_GrayPillar, "Floor", new Vector3((float)i * b + 1.0f, 0, (float)j * b + 1.0f));
+                        Array_Pillar_Floor[i, j] = new Pillar(this.Model_GrayPillar, "Floor", new Vector3(i * b + 1.0f, 0, j * b + 1.0f));
 
                         List_Pillar_ALL.Add(Array_Pillar_Floor[i, j]);
                     }
@@ -185,15 +184,15 @@ namespace GRID_XNA_INDIE
                         // Ground row: columns 6 to 24 are WhitePillar, the rest gray.
                         if (i > 5 && i < 25)
                         {
-                            Array_Pillar_Left[i, j] = new WhitePillar(this.Model_WhitePillar, "LeftWall", new Vector3((float)i * b, (float)j * b, 0));
+                            Array_Pillar_Left[i, j] = new WhitePillar(this.Model_WhitePillar, "LeftWall", new Vector3(i * b, j * b, 0));
                             // The right wall is at z = baseWidth and is shifted +1 in x, which
                             // matches its rotation the other way from the left wall.
-                            Array_Pillar_Right[i, j] = new WhitePillar(this.Model_WhitePillar, "RightWall", new Vector3((float)i * b + 1.0f, (float)j * b, (float)baseWidth));
+                            Array_Pillar_Right[i, j] = new WhitePillar(this.Model_WhitePillar, "RightWall", new Vector3(i * b + 1.0f, j * b, baseWidth));
                         }
                         else
                         {
-                            Array_Pillar_Left[i, j] = new Pillar(this.Model_GrayPillar, "LeftWall", new Vector3((float)i * b, (float)j * b, 0));
-                            Array_Pillar_Right[i, j] = new Pillar(this.Model_GrayPillar, "RightWall", new Vector3((float)i * b + 1.0f, (float)j * b, (float)baseWidth));
+                            Array_Pillar_Left[i, j] = new Pillar(this.Model_GrayPillar, "LeftWall", new Vector3(i * b, j * b, 0));
+                            Array_Pillar_Right[i, j] = new Pillar(this.Model_GrayPillar, "RightWall", new Vector3(i * b + 1.0f, j * b, baseWidth));
                         }
 
                         List_Pillar_ALL.Add(Array_Pillar_Left[i, j]);
@@ -204,13 +203,13 @@ namespace GRID_XNA_INDIE
                         // Laser barriers sit in row 3, every 4th column (0, 4, 8 and so on).
                         if (i % 4 == 0)
                         {
-                            LaserWallPillar p = new LaserWallPillar(this.Model_LaserWall, "LeftWall", new Vector3((float)i * b, (float)j * b, 0));
+                            LaserWallPillar p = new LaserWallPillar(this.Model_LaserWall, "LeftWall", new Vector3(i * b, j * b, 0));
                             List_Pillar_ALL.Add(p);
                             List_Transparent.Add(p);
 
                             // The right laser is offset +4 in x, while the gray right pillars use
                             // +1.
-                            p = new LaserWallPillar(this.Model_LaserWall, "RightWall", new Vector3((float)i * b + 4.0f, (float)j * b, (float)baseWidth));
+                            p = new LaserWallPillar(this.Model_LaserWall, "RightWall", new Vector3(i * b + 4.0f, j * b, baseWidth));
 
                             // Lasers are added to the transparent list too, and are never stored
                             // in the wall arrays.
@@ -229,8 +228,8 @@ namespace GRID_XNA_INDIE
                         else
                         {
 
-                            Array_Pillar_Left[i, j] = new Pillar(this.Model_GrayPillar, "LeftWall", new Vector3((float)i * b, (float)j * b, 0));
-                            Array_Pillar_Right[i, j] = new Pillar(this.Model_GrayPillar, "RightWall", new Vector3((float)i * b + 1.0f, (float)j * b, (float)baseWidth));
+                            Array_Pillar_Left[i, j] = new Pillar(this.Model_GrayPillar, "LeftWall", new Vector3(i * b, j * b, 0));
+                            Array_Pillar_Right[i, j] = new Pillar(this.Model_GrayPillar, "RightWall", new Vector3(i * b + 1.0f, j * b, baseWidth));
                             List_Pillar_ALL.Add(Array_Pillar_Left[i, j]);
                             List_Pillar_ALL.Add(Array_Pillar_Right[i, j]);
                         }
@@ -244,8 +243,8 @@ namespace GRID_XNA_INDIE
             // Each bounding box reaches 8 units past its surface, so it works as a thick collision
             // slab.
             BB_Ceiling = new BoundingBox(new Vector3(0, bHeight, 0), new Vector3(baseLength, bHeight + 8, baseWidth));
-            BB_Front = new BoundingBox(new Vector3(-8, 0, 0), new Vector3(0, (float)bHeight, baseWidth));
-            BB_Back = new BoundingBox(new Vector3(bLength, 0, 0), new Vector3(bLength + 8, (float)bHeight, baseWidth));
+            BB_Front = new BoundingBox(new Vector3(-8, 0, 0), new Vector3(0, bHeight, baseWidth));
+            BB_Back = new BoundingBox(new Vector3(bLength, 0, 0), new Vector3(bLength + 8, bHeight, baseWidth));
             BB_LeftWall = new BoundingBox(new Vector3(0, 0, -8), new Vector3(bLength, bHeight, 0));
             BB_RightWall = new BoundingBox(new Vector3(0, 0, baseWidth), new Vector3(bLength, bHeight, baseWidth + 8));
 

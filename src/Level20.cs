@@ -63,14 +63,12 @@ namespace GRID_XNA_INDIE
         /// </summary>
         void endOfLevelMessageBox_Cancelled(object sender, PlayerIndexEventArgs e)
         {
-            LoadingScreen.Load(this.ScreenManager, true, ControllingPlayer,
-                                    new GameScreen[] { new Level20() });
+            LoadingScreen.Load(this.ScreenManager, true, ControllingPlayer, new Level20());
         }
 
         void endOfLevelMessageBox_Accepted(object sender, PlayerIndexEventArgs e)
         {
-            LoadingScreen.Load(ScreenManager, true, ControllingPlayer,
-                                    new GameScreen[] { new Level21() });
+            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new Level21());
         }
 
         public override void Draw(GameTime gameTime)

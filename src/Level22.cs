@@ -63,12 +63,12 @@ namespace GRID_XNA_INDIE
 
         void endOfLevelMessageBox_Cancelled(object sender, PlayerIndexEventArgs e)
         {
-            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new GameScreen[] { new Level22() });
+            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new Level22());
         }
 
         void endOfLevelMessageBox_Accepted(object sender, PlayerIndexEventArgs e)
         {
-            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new GameScreen[] { new Level23() });
+            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new Level23());
         }
 
         public override void Draw(GameTime gameTime)

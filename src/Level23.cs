@@ -87,7 +87,7 @@ namespace GRID_XNA_INDIE
         {
 
             // Retry builds a fresh Level23, so the grid and counters start from scratch.
-            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new GameScreen[] { new Level23() });
+            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new Level23());
         }
 
         void endOfLevelMessageBox_Accepted(object sender, PlayerIndexEventArgs e)
@@ -96,7 +96,7 @@ namespace GRID_XNA_INDIE
 
             //load the next level
 
-            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new GameScreen[] { new Level24() });
+            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new Level24());
         }
         
         public override void Draw(GameTime gameTime)

@@ -69,14 +69,12 @@ namespace GRID_XNA_INDIE
         /// </summary>
         void endOfLevelMessageBox_Cancelled(object sender, PlayerIndexEventArgs e)
         {
-            LoadingScreen.Load(this.ScreenManager, true, ControllingPlayer,
-                                    new GameScreen[] { new Level24() });
+            LoadingScreen.Load(this.ScreenManager, true, ControllingPlayer, new Level24());
         }
 
         void endOfLevelMessageBox_Accepted(object sender, PlayerIndexEventArgs e)
         {
-            LoadingScreen.Load(ScreenManager, true, ControllingPlayer,
-                                    new GameScreen[] { new Level25() });
+            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new Level25());
         }
 
         public override void Draw(GameTime gameTime)

@@ -78,7 +78,7 @@ namespace GRID_XNA_INDIE
 
         void endOfLevelMessageBox_Cancelled(object sender, PlayerIndexEventArgs e)
         {
-            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new GameScreen[] { new Level7() });
+            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new Level7());
         }
 
         void endOfLevelMessageBox_Accepted(object sender, PlayerIndexEventArgs e)
@@ -98,14 +98,14 @@ namespace GRID_XNA_INDIE
                 ScreenManager.AddScreen(InitLevelMessageBox, ControllingPlayer);
             }
             else
-                LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new GameScreen[] { new Level8() });
+                LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new Level8());
         }
 
 
         private void InitLevelMessageBox_Accepted(object sender, PlayerIndexEventArgs e)
         {
             // Loads the background and menu together so the menu has its backdrop.
-            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new GameScreen[] { new BackgroundScreen(), new MainMenuScreen() });
+            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new BackgroundScreen(), new MainMenuScreen());
         }
 
         public override void Draw(GameTime gameTime)

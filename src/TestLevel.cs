@@ -74,12 +74,12 @@ namespace GRID_XNA_INDIE
         /// </summary>
         void endOfLevelMessageBox_Cancelled(object sender, PlayerIndexEventArgs e)
         {
-            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new GameScreen[] { new TestLevel() });
+            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new TestLevel());
         }
 
         void endOfLevelMessageBox_Accepted(object sender, PlayerIndexEventArgs e)
         {
-            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new GameScreen[] { new Level1() });
+            LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new Level1());
         }
 
         public override void Draw(GameTime gameTime)
