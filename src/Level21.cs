@@ -92,10 +92,10 @@ namespace GRID_XNA_INDIE
             Array_Pillar_Entrance = new Pillar[Ent_Length, Ent_Width];
             Array_Pillar_Exit = new Pillar[Ent_Length, Ent_Width];
 
-            Pillar pillarLeft = new Pillar(Model_Landing, "FrontWall", new Vector3(0, 1, Ent_OffsetFromOrigin));
-            Pillar pillarRight = new Pillar(Model_Landing, "BackWall", new Vector3(baseLength, 1, Ent_OffsetFromOrigin + 4));
-            List_Pillar_ALL.Add(pillarLeft);
-            List_Pillar_ALL.Add(pillarRight);
+            Pillar frontWall = new Pillar(Model_Landing, "FrontWall", new Vector3(0, 1, Ent_OffsetFromOrigin));
+            Pillar backWall = new Pillar(Model_Landing, "BackWall", new Vector3(baseLength, 1, Ent_OffsetFromOrigin + 4));
+            List_Pillar_ALL.Add(frontWall);
+            List_Pillar_ALL.Add(backWall);
 
             #region Pillar_Floor
 

@@ -102,10 +102,10 @@ namespace GRID_XNA_INDIE
             Ent_OffsetFromOrigin = 6;
             // The exit landing and the last floor rows both sit at ExitHeight+1 = 16.
             ExitHeight = 15;
-            Pillar pillarLeft = new Pillar(Model_Landing, "FrontWall", new Vector3(0, 1, Ent_OffsetFromOrigin));
-            Pillar pillarRight = new Pillar(Model_Landing, "BackWall", new Vector3(baseLength, ExitHeight+1, Ent_OffsetFromOrigin + 4));
-            List_Pillar_ALL.Add(pillarLeft);
-            List_Pillar_ALL.Add(pillarRight);
+            Pillar frontWall = new Pillar(Model_Landing, "FrontWall", new Vector3(0, 1, Ent_OffsetFromOrigin));
+            Pillar backWall = new Pillar(Model_Landing, "BackWall", new Vector3(baseLength, ExitHeight+1, Ent_OffsetFromOrigin + 4));
+            List_Pillar_ALL.Add(frontWall);
+            List_Pillar_ALL.Add(backWall);
 
             #region Pillar_Floor
 
