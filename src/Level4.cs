@@ -1,3 +1,6 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Media;
+
 namespace GRID_XNA_INDIE {
   /// <summary>
   /// Level four: a room of white, gray, orange and laser-wall pillars with a pickup that grants the
@@ -9,7 +12,7 @@ namespace GRID_XNA_INDIE {
     /// Pickup sphere with radius 1 at (1, 0, 7). Touching it while showCap is true grants the
     /// stasis weapon.
     /// </summary>
-    Microsoft.Xna.Framework.BoundingSphere capBS;
+    BoundingSphere capBS;
     public override void LoadContent() {
 
       levelNumber = 4;
@@ -22,7 +25,7 @@ namespace GRID_XNA_INDIE {
       floorHeight = 1;
 
       // The sphere sits just below the on-screen message at (1, 2, 7) that names the stasis tool.
-      capBS = new Microsoft.Xna.Framework.BoundingSphere(new Microsoft.Xna.Framework.Vector3(1, 0, 7), 1);
+      capBS = new BoundingSphere(new Vector3(1, 0, 7), 1);
 
       base.LoadContent();
 
@@ -39,11 +42,11 @@ namespace GRID_XNA_INDIE {
 
       // The chapter song starts only if nothing is playing, so an ongoing track is not restarted
       // when the level reloads.
-      if (Microsoft.Xna.Framework.Media.MediaPlayer.State == Microsoft.Xna.Framework.Media.MediaState.Stopped) Microsoft.Xna.Framework.Media.MediaPlayer.Play(ScreenManager.Song_Chapter1);
+      if (MediaPlayer.State == MediaState.Stopped) MediaPlayer.Play(ScreenManager.Song_Chapter1);
 
 
     }
-    public override void Update(Microsoft.Xna.Framework.GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen) {
+    public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen) {
       base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
 
 
@@ -59,9 +62,8 @@ namespace GRID_XNA_INDIE {
 
       #region On Collision with Exit Trigger
       if (Player.BB_Player.Intersects(BB_exitTriggerBox)) {
-        // The exit box is pushed whenever the player overlaps the trigger while isDone is false.
-        // isDone is never set in this file, so it must change elsewhere or the box is added again
-        // every frame.
+        // The exit box is pushed whenever the player overlaps the trigger while isDone is false;
+        // FinalString sets isDone, so the box is added once.
         if (!isDone) {
           FinalString();
           EndOfLevelMessageBoxScreen confirmExitMessageBox = new EndOfLevelMessageBoxScreen(message, titleBlock);
@@ -82,7 +84,7 @@ namespace GRID_XNA_INDIE {
     void endOfLevelMessageBox_Accepted(object sender, PlayerIndexEventArgs e) {
       LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new Level5());
     }
-    public override void Draw(Microsoft.Xna.Framework.GameTime gameTime) {
+    public override void Draw(GameTime gameTime) {
       base.Draw(gameTime);
     }
 
@@ -101,8 +103,8 @@ namespace GRID_XNA_INDIE {
       Array_Pillar_Entrance = new Pillar[Ent_Length, Ent_Width];
       Array_Pillar_Exit = new Pillar[Ent_Length, Ent_Width];
 
-      Pillar FrontWall = new Pillar(Model_Landing, "FrontWall", new Microsoft.Xna.Framework.Vector3(0, 1, Ent_OffsetFromOrigin));
-      Pillar BackWall = new Pillar(Model_Landing, "BackWall", new Microsoft.Xna.Framework.Vector3(bLength, 1, Ent_OffsetFromOrigin + 4));
+      Pillar FrontWall = new Pillar(Model_Landing, "FrontWall", new Vector3(0, 1, Ent_OffsetFromOrigin));
+      Pillar BackWall = new Pillar(Model_Landing, "BackWall", new Vector3(bLength, 1, Ent_OffsetFromOrigin + 4));
 
       List_Pillar_ALL.Add(FrontWall);
       List_Pillar_ALL.Add(BackWall);
@@ -113,7 +115,7 @@ namespace GRID_XNA_INDIE {
       for (int x = 0; x < baseLength; x++) {
         for (int z = 0; z < baseWidth; z++) {
           if (x < 7) {
-            Array_Pillar_Floor[x, z] = new WhitePillar(Model_WhitePillar, "Floor", new Microsoft.Xna.Framework.Vector3(x * b + 1, 1, z * b + 1));
+            Array_Pillar_Floor[x, z] = new WhitePillar(Model_WhitePillar, "Floor", new Vector3(x * b + 1, 1, z * b + 1));
             List_Pillar_ALL.Add(Array_Pillar_Floor[x, z]);
           }
         }
@@ -126,8 +128,8 @@ namespace GRID_XNA_INDIE {
         for (int y = 0; y < baseHeight; y++) {
           // Row y == 3 is a full gray wall along both sides for the whole length.
           if (y == 3) {
-            Array_Pillar_Left[x, y] = new Pillar(Model_GrayPillar, "LeftWall", new Microsoft.Xna.Framework.Vector3(x * b, y * b, 0));
-            Array_Pillar_Right[x, y] = new Pillar(Model_GrayPillar, "RightWall", new Microsoft.Xna.Framework.Vector3(x * b + 1, y * b, baseWidth));
+            Array_Pillar_Left[x, y] = new Pillar(Model_GrayPillar, "LeftWall", new Vector3(x * b, y * b, 0));
+            Array_Pillar_Right[x, y] = new Pillar(Model_GrayPillar, "RightWall", new Vector3(x * b + 1, y * b, baseWidth));
             List_Pillar_ALL.Add(Array_Pillar_Left[x, y]);
             List_Pillar_ALL.Add(Array_Pillar_Right[x, y]);
           }
@@ -135,24 +137,24 @@ namespace GRID_XNA_INDIE {
             // In row 4, x 0–6 is gray, x 7–20 is moving orange, and x 21–29 is gray (set in at z
             // 8) up to x 25, then white.
             if (x < 7) {
-              Array_Pillar_Left[x, y] = new Pillar(Model_GrayPillar, "LeftWall", new Microsoft.Xna.Framework.Vector3(x * b, y * b, 0));
-              Array_Pillar_Right[x, y] = new Pillar(Model_GrayPillar, "RightWall", new Microsoft.Xna.Framework.Vector3(x * b + 1, y * b, baseWidth));
+              Array_Pillar_Left[x, y] = new Pillar(Model_GrayPillar, "LeftWall", new Vector3(x * b, y * b, 0));
+              Array_Pillar_Right[x, y] = new Pillar(Model_GrayPillar, "RightWall", new Vector3(x * b + 1, y * b, baseWidth));
             }
             else if (x > 20) {
               if (x < 26) {
-                Array_Pillar_Left[x, y] = new Pillar(Model_GrayPillar, "LeftWall", new Microsoft.Xna.Framework.Vector3(x * b, y * b, 8));
+                Array_Pillar_Left[x, y] = new Pillar(Model_GrayPillar, "LeftWall", new Vector3(x * b, y * b, 8));
               }
               else {
-                Array_Pillar_Left[x, y] = new WhitePillar(Model_WhitePillar, "LeftWall", new Microsoft.Xna.Framework.Vector3(x * b, y * b, 0));
+                Array_Pillar_Left[x, y] = new WhitePillar(Model_WhitePillar, "LeftWall", new Vector3(x * b, y * b, 0));
               }
-              Array_Pillar_Right[x, y] = new WhitePillar(Model_WhitePillar, "RightWall", new Microsoft.Xna.Framework.Vector3(x * b + 1, y * b, baseWidth));
+              Array_Pillar_Right[x, y] = new WhitePillar(Model_WhitePillar, "RightWall", new Vector3(x * b + 1, y * b, baseWidth));
             }
             else {
               // The side walls on row 4 between x 7 and 20 are orange pillars. The last argument
               // x*x/5 uses integer division, so x=7 gives 9 and x=20 gives 80. The right wall
               // passes an extra 320.
-              Array_Pillar_Left[x, y] = new OrangePillar(Model_OrangePillar, "LeftWall", new Microsoft.Xna.Framework.Vector3(x * b, y * b, 0), 8, bWidth / 2, x * x / 5);
-              Array_Pillar_Right[x, y] = new OrangePillar(Model_OrangePillar, "RightWall", new Microsoft.Xna.Framework.Vector3(x * b + 1, y * b, baseWidth), 8, bWidth / 2, x * x / 5,320);
+              Array_Pillar_Left[x, y] = new OrangePillar(Model_OrangePillar, "LeftWall", new Vector3(x * b, y * b, 0), 8, bWidth / 2, x * x / 5);
+              Array_Pillar_Right[x, y] = new OrangePillar(Model_OrangePillar, "RightWall", new Vector3(x * b + 1, y * b, baseWidth), 8, bWidth / 2, x * x / 5,320);
               List_Pillar_Orange.Add(Array_Pillar_Left[x, y]);
               List_Pillar_Orange.Add(Array_Pillar_Right[x, y]);
             }
@@ -165,28 +167,28 @@ namespace GRID_XNA_INDIE {
             if (x == 6 ||
                 x == 15 ||
                 x == 26) {
-              Array_Pillar_Left[x, y] = new Pillar(Model_GrayPillar, "LeftWall", new Microsoft.Xna.Framework.Vector3(x * b, y * b, 8));
+              Array_Pillar_Left[x, y] = new Pillar(Model_GrayPillar, "LeftWall", new Vector3(x * b, y * b, 8));
               // The .01f offset keeps the pillar's face from sharing a plane with the wall.
-              Array_Pillar_Right[x, y] = new Pillar(Model_GrayPillar, "RightWall", new Microsoft.Xna.Framework.Vector3(x * b + 1, y * b, baseWidth - .01f));
+              Array_Pillar_Right[x, y] = new Pillar(Model_GrayPillar, "RightWall", new Vector3(x * b + 1, y * b, baseWidth - .01f));
               List_Pillar_ALL.Add(Array_Pillar_Left[x, y]);
               List_Pillar_ALL.Add(Array_Pillar_Right[x, y]);
             }
             else if (x == 11 ||
                      x == 21 ||
                      x == 30) {
-              Array_Pillar_Left[x, y] = new Pillar(Model_GrayPillar, "LeftWall", new Microsoft.Xna.Framework.Vector3(x * b, y * b, .01f));
-              Array_Pillar_Right[x, y] = new Pillar(Model_GrayPillar, "RightWall", new Microsoft.Xna.Framework.Vector3(x * b + 1, y * b, baseWidth - 8));
+              Array_Pillar_Left[x, y] = new Pillar(Model_GrayPillar, "LeftWall", new Vector3(x * b, y * b, .01f));
+              Array_Pillar_Right[x, y] = new Pillar(Model_GrayPillar, "RightWall", new Vector3(x * b + 1, y * b, baseWidth - 8));
               List_Pillar_ALL.Add(Array_Pillar_Left[x, y]);
               List_Pillar_ALL.Add(Array_Pillar_Right[x, y]);
             }
             else if (y == 5) {
               if (x % 4 == 0) {
-                Array_Pillar_Left[x, y] = new LaserWallPillar(Model_LaserWall, "LeftWall", new Microsoft.Xna.Framework.Vector3(x * b, y * b, 0));
+                Array_Pillar_Left[x, y] = new LaserWallPillar(Model_LaserWall, "LeftWall", new Vector3(x * b, y * b, 0));
                 List_Pillar_ALL.Add(Array_Pillar_Left[x, y]);
                 // Laser walls are also added to List_Transparent, presumably so they can be drawn
                 // separately from opaque pillars.
                 List_Transparent.Add(Array_Pillar_Left[x, y]);
-                Array_Pillar_Right[x, y] = new LaserWallPillar(Model_LaserWall, "RightWall", new Microsoft.Xna.Framework.Vector3(x * b + 4, y * b, baseWidth));
+                Array_Pillar_Right[x, y] = new LaserWallPillar(Model_LaserWall, "RightWall", new Vector3(x * b + 4, y * b, baseWidth));
                 List_Pillar_ALL.Add(Array_Pillar_Right[x, y]);
                 List_Transparent.Add(Array_Pillar_Right[x, y]);
               }
@@ -198,21 +200,21 @@ namespace GRID_XNA_INDIE {
 
       #region On Screen Messages
 
-      List_OnScreeMessages.Add(new OnScreenMessage(new Microsoft.Xna.Framework.Vector3(1, 2, 7), "Stasis Field Generator", "- Slows Pillars Down"));
+      List_OnScreeMessages.Add(new OnScreenMessage(new Vector3(1, 2, 7), "Stasis Field Generator", "- Slows Pillars Down"));
       #endregion On Screen Messages
 
       #region BBs
       // The floor box reaches down to y -10, so fast downward movement still hits it.
-      BB_Floor = new Microsoft.Xna.Framework.BoundingBox(new Microsoft.Xna.Framework.Vector3(0, -10, 0), new Microsoft.Xna.Framework.Vector3(baseLength, 1, baseWidth));
-      BB_Ceiling = new Microsoft.Xna.Framework.BoundingBox(new Microsoft.Xna.Framework.Vector3(0, bHeight, 0), new Microsoft.Xna.Framework.Vector3(baseLength, bHeight + 8, baseWidth));
+      BB_Floor = new BoundingBox(new Vector3(0, -10, 0), new Vector3(baseLength, 1, baseWidth));
+      BB_Ceiling = new BoundingBox(new Vector3(0, bHeight, 0), new Vector3(baseLength, bHeight + 8, baseWidth));
 
-      BB_Front = new Microsoft.Xna.Framework.BoundingBox(new Microsoft.Xna.Framework.Vector3(-8, 0, 0), new Microsoft.Xna.Framework.Vector3(0, bHeight, baseWidth));
-      BB_Back = new Microsoft.Xna.Framework.BoundingBox(new Microsoft.Xna.Framework.Vector3(bLength, 0, 0), new Microsoft.Xna.Framework.Vector3(bLength + 8, bHeight, baseWidth));
-      BB_LeftWall = new Microsoft.Xna.Framework.BoundingBox(new Microsoft.Xna.Framework.Vector3(0, 0, -8), new Microsoft.Xna.Framework.Vector3(bLength, bHeight, 0));
-      BB_RightWall = new Microsoft.Xna.Framework.BoundingBox(new Microsoft.Xna.Framework.Vector3(0, 0, baseWidth), new Microsoft.Xna.Framework.Vector3(bLength, bHeight, baseWidth + 8));
+      BB_Front = new BoundingBox(new Vector3(-8, 0, 0), new Vector3(0, bHeight, baseWidth));
+      BB_Back = new BoundingBox(new Vector3(bLength, 0, 0), new Vector3(bLength + 8, bHeight, baseWidth));
+      BB_LeftWall = new BoundingBox(new Vector3(0, 0, -8), new Vector3(bLength, bHeight, 0));
+      BB_RightWall = new BoundingBox(new Vector3(0, 0, baseWidth), new Vector3(bLength, bHeight, baseWidth + 8));
 
-      BB_EntranceFloor = new Microsoft.Xna.Framework.BoundingBox(new Microsoft.Xna.Framework.Vector3(-Ent_Length, 0, 0), new Microsoft.Xna.Framework.Vector3(0, 2, Ent_OffsetFromOrigin + Ent_Width));
-      BB_ExitFloor = new Microsoft.Xna.Framework.BoundingBox(new Microsoft.Xna.Framework.Vector3(bLength, -8, Ent_OffsetFromOrigin), new Microsoft.Xna.Framework.Vector3(bLength + Ent_Length, 0, Ent_OffsetFromOrigin + Ent_Width));
+      BB_EntranceFloor = new BoundingBox(new Vector3(-Ent_Length, 0, 0), new Vector3(0, 2, Ent_OffsetFromOrigin + Ent_Width));
+      BB_ExitFloor = new BoundingBox(new Vector3(bLength, -8, Ent_OffsetFromOrigin), new Vector3(bLength + Ent_Length, 0, Ent_OffsetFromOrigin + Ent_Width));
       #endregion BBs
     }
   }
