@@ -48,7 +48,7 @@ namespace GRID_XNA_INDIE
             ColourOfPillar = "LaserWall";
             // The seed is the X position, so the pattern repeats on every load, and two walls with
             // the same X get identical offset sequences.
-            randomNumber = new System.Random((int)OriginialPosition.X);
+            randomNumber = new Random((int)OriginialPosition.X);
         }
         #endregion
 
@@ -173,8 +173,6 @@ namespace GRID_XNA_INDIE
         /// </summary>
         private void DrawAlphaModel(Model modelToDraw, ScreenManager ScreenManager, Matrix view, Matrix projection)
         {
-            Matrix ModelMatrix = Matrix_Pillar;
-
             // Blend and depth state are set on every call, so this draw does not depend on what
             // the previous draw left set.
             ScreenManager.GraphicsDevice.BlendState = BlendState.AlphaBlend;
@@ -192,7 +190,7 @@ namespace GRID_XNA_INDIE
                 foreach (BasicEffect effect in mesh.Effects)
                 {
                     effect.EnableDefaultLighting();
-                    effect.World = transforms[mesh.ParentBone.Index] * ModelMatrix;
+                    effect.World = transforms[mesh.ParentBone.Index] * Matrix_Pillar;
                     effect.Alpha = 0.9f;
                     effect.EmissiveColor = new Vector3(1, 1, 1);
                     effect.View = view;
@@ -207,12 +205,8 @@ namespace GRID_XNA_INDIE
         /// <summary>
         /// Same as the overload above, but with a world matrix and alpha supplied by the caller.
         /// </summary>
-        private void DrawAlphaModel(Model modelToDraw, Matrix ModelMatrix, ScreenManager ScreenManager, Matrix view, Matrix projection, float alhpa)
+        private void DrawAlphaModel(Model modelToDraw, Matrix ModelMatrix, ScreenManager ScreenManager, Matrix view, Matrix projection, float alpha)
         {
-            Matrix ModelMatrix_1 = ModelMatrix;
-
-
-
             ScreenManager.GraphicsDevice.BlendState = BlendState.AlphaBlend;
             ScreenManager.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 
@@ -228,8 +222,8 @@ namespace GRID_XNA_INDIE
                 foreach (BasicEffect effect in mesh.Effects)
                 {
                     effect.EnableDefaultLighting();
-                    effect.World = transforms[mesh.ParentBone.Index] * ModelMatrix_1;
-                    effect.Alpha = alhpa;
+                    effect.World = transforms[mesh.ParentBone.Index] * ModelMatrix;
+                    effect.Alpha = alpha;
                     effect.EmissiveColor = new Vector3(1, 1, 1);
                     effect.View = view;
                     effect.Projection = projection;

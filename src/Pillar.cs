@@ -101,9 +101,8 @@ namespace GRID_XNA_INDIE
         {
             this.Matrix_Pillar = Matrix.Identity;
 
-            // Ends at 9; originalResp keeps this starting value as a float.
-            respTme = 8;
-            respTme++;
+            // originalResp keeps this starting value as a float.
+            respTme = 9;
             originalResp = (float)respTme;
             // BoundingBox is a struct, so these adds copy the boxes as they are now, before the
             // switch below sets them.
@@ -161,8 +160,8 @@ namespace GRID_XNA_INDIE
 
                     this.CenterPoint = this.OriginialPosition + new Vector3(-0.5f, 0.5f, 0);
 
-                    // ColourOfPillar is only set here if it was assigned before LoadContent;
-                    // BluePillar sets "Blue" in its constructor, so this test fails for it.
+                    // ColourOfPillar is set by each subclass's constructor; only LaserWallPillar
+                    // sets "LaserWall".
                     if (ColourOfPillar == "LaserWall")
                     {
                         BB_Left = new BoundingBox(OriginialPosition + new Vector3(-4f, 0.1f, -0.5f),
@@ -195,7 +194,7 @@ namespace GRID_XNA_INDIE
 
                 case ("BackWall"):
 
-                    this.Matrix_Pillar *= Matrix.CreateFromAxisAngle(new Vector3(0, 1, 0), (float)(Math.PI));
+                    this.Matrix_Pillar *= Matrix.CreateFromAxisAngle(new Vector3(0, 1, 0), MathHelper.Pi);
                     this.MovementAxis = new Vector3(-1, 0, 0);
 
                     this.BB_Upper = new BoundingBox(OriginialPosition + new Vector3(0.5f, 1, 0.25f),
@@ -324,10 +323,10 @@ namespace GRID_XNA_INDIE
             {
                 // The multiplier eases toward its target instead of jumping, so the slowdown and
                 // the recovery both ramp.
-                RespTime_Multiple = Smooth.SmoothFloat((float)RespTime_Multiple, (float)RespTime_Multiple_WhatItShouldBe, 4f);
+                RespTime_Multiple = Smooth.SmoothFloat(RespTime_Multiple, RespTime_Multiple_WhatItShouldBe, 4f);
                 // The smoothing factor is respTme times the multiplier, so a stasis hit of up to
                 // 8x changes how fast the pillar closes on RequestedPosition.
-                Matrix_Pillar.Translation = Smooth.SmoothVector(Matrix_Pillar.Translation, RequestedPosition, (float)respTme * (float)RespTime_Multiple);
+                Matrix_Pillar.Translation = Smooth.SmoothVector(Matrix_Pillar.Translation, RequestedPosition, (float)respTme * RespTime_Multiple);
 
                 switch (Orientation)
                 {
@@ -347,7 +346,8 @@ namespace GRID_XNA_INDIE
                     default:
                         // For orientations without a centre offset, Matrix_BB drifts one unit
                         // forward every frame. DrawPillar later overwrites it with Matrix_Pillar.
-                        Matrix_BB.Translation += Vector3.Forward;                        break;
+                        Matrix_BB.Translation += Vector3.Forward;
+                        break;
                 }
                 // Every box moves by the same step as the model, so their offsets from the
                 // pillar stay the same as at load time.
@@ -392,13 +392,11 @@ namespace GRID_XNA_INDIE
             {
                 foreach (BasicEffect effect in mesh.Effects)
                 {
-                    {
 
-                        effect.EnableDefaultLighting();
-                        effect.World = transforms[mesh.ParentBone.Index] * world;
-                        effect.View = view;
-                        effect.Projection = projection;
-                    }
+                    effect.EnableDefaultLighting();
+                    effect.World = transforms[mesh.ParentBone.Index] * world;
+                    effect.View = view;
+                    effect.Projection = projection;
                 }
                 mesh.Draw();
             }
@@ -421,14 +419,12 @@ namespace GRID_XNA_INDIE
             {
                 foreach (BasicEffect effect in mesh.Effects)
                 {
-                    {
-                        effect.EnableDefaultLighting();
-                        effect.World = transforms[mesh.ParentBone.Index] * world;
-                        effect.EmissiveColor = Vector3.One;
-                        effect.Alpha = .75f;
-                        effect.View = view;
-                        effect.Projection = projection;
-                    }
+                    effect.EnableDefaultLighting();
+                    effect.World = transforms[mesh.ParentBone.Index] * world;
+                    effect.EmissiveColor = Vector3.One;
+                    effect.Alpha = .75f;
+                    effect.View = view;
+                    effect.Projection = projection;
                 }
                 mesh.Draw();
             }
@@ -447,16 +443,14 @@ namespace GRID_XNA_INDIE
             {
                 foreach (Effect effect in mesh.Effects)
                 {
-                    {
-                        //Changing the technique to the correct one
-                        effect.CurrentTechnique = effect.Techniques[effectTechniqueName];
+                    //Changing the technique to the correct one
+                    effect.CurrentTechnique = effect.Techniques[effectTechniqueName];
 
-                        Matrix world =transforms[mesh.ParentBone.Index] * Matrix_Pillar;
+                    Matrix world =transforms[mesh.ParentBone.Index] * Matrix_Pillar;
 
-                        effect.Parameters["World"].SetValue(world);
-                        effect.Parameters["View"].SetValue(view);
-                        effect.Parameters["Projection"].SetValue(projection);
-                    }
+                    effect.Parameters["World"].SetValue(world);
+                    effect.Parameters["View"].SetValue(view);
+                    effect.Parameters["Projection"].SetValue(projection);
                 }
                 mesh.Draw();
             }

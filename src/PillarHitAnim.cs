@@ -89,17 +89,17 @@ namespace GRID_XNA_INDIE
                 {
                     // Floor effect starts one unit out along the axis and moves back past the
                     // surface as drawCount passes 1.
-                    world = (Matrix.Identity) * Matrix.CreateRotationZ(drawCount * 2) * Matrix.CreateRotationX(drawCount * 2) * Matrix.CreateTranslation(pillar.Matrix_Pillar.Translation + pillar.MovementAxis * (1f - drawCount) - Vec3_XZ);
+                    world = Matrix.CreateRotationZ(drawCount * 2) * Matrix.CreateRotationX(drawCount * 2) * Matrix.CreateTranslation(pillar.Matrix_Pillar.Translation + pillar.MovementAxis * (1f - drawCount) - Vec3_XZ);
                 }
 
                 if (pillar.Orientation == "LeftWall")
                 {
                     // Wall effects move against the pillar's axis, away from the room.
-                    world = (Matrix.Identity) * Matrix.CreateRotationZ(drawCount * 2) * Matrix.CreateRotationX(drawCount * 2) * Matrix.CreateTranslation(pillar.Matrix_Pillar.Translation - pillar.MovementAxis * (drawCount) + Vec3_XY);
+                    world = Matrix.CreateRotationZ(drawCount * 2) * Matrix.CreateRotationX(drawCount * 2) * Matrix.CreateTranslation(pillar.Matrix_Pillar.Translation - pillar.MovementAxis * (drawCount) + Vec3_XY);
                 }
                 if (pillar.Orientation == "RightWall")
                 {
-                    world = (Matrix.Identity) * Matrix.CreateRotationZ(drawCount * 2) * Matrix.CreateRotationX(drawCount * 2) * Matrix.CreateTranslation(pillar.Matrix_Pillar.Translation - pillar.MovementAxis * (drawCount) + Vec3_NegXY);
+                    world = Matrix.CreateRotationZ(drawCount * 2) * Matrix.CreateRotationX(drawCount * 2) * Matrix.CreateTranslation(pillar.Matrix_Pillar.Translation - pillar.MovementAxis * (drawCount) + Vec3_NegXY);
                 }
 
                 // Once stopped, Update and Draw both do nothing and the object stays inert.
