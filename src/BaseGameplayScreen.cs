@@ -26,7 +26,7 @@ namespace GRID_XNA_INDIE
         public bool showCap = false; // flags if cap needs to be shown for a boss level
 
 
-        public Microsoft.Xna.Framework.Content.ContentManager content;
+        public ContentManager content;
 
 
 
@@ -369,7 +369,7 @@ namespace GRID_XNA_INDIE
             // Creates a content manager only if one was not supplied, so a caller can share its
             // own; UnloadContent unloads whichever is held.
             if (content == null)
-                content = new Microsoft.Xna.Framework.Content.ContentManager(ScreenManager.Game.Services, "Content");
+                content = new ContentManager(ScreenManager.Game.Services, "Content");
 
             #region PictureSwitcher
             
@@ -557,7 +557,7 @@ namespace GRID_XNA_INDIE
 
 			#region LEVEL EISTORY STUFF
             //load high score
-            BestLevelCompletionTime = TimeSpan.FromMilliseconds((double)LevelStats.LevelValues[levelNumber].Double_LevelTimeInMilliSeconds);
+            BestLevelCompletionTime = TimeSpan.FromMilliseconds(LevelStats.LevelValues[levelNumber].Double_LevelTimeInMilliSeconds);
             LevelStats.LevelValues[levelNumber].Bool_OpenToPlay = true;
             this.ScreenManager.Profile.SaveProfile();
 
@@ -689,13 +689,13 @@ namespace GRID_XNA_INDIE
             {
                 #region NonUpdateOnceStuff
                 gameTimeMillisecs += (float)gameTime.ElapsedGameTime.TotalMilliseconds;
-                LevelCompletionTime = TimeSpan.FromMilliseconds((double)gameTimeMillisecs);
+                LevelCompletionTime = TimeSpan.FromMilliseconds(gameTimeMillisecs);
 
 
                 // Both exit models share one position and spin about X in opposite directions, the
                 // second twice as fast.
-                Matrix_Exit = Matrix.Identity * Matrix.CreateScale(0.75f) * Matrix.CreateRotationY((float)Math.PI) * Matrix.CreateRotationX((gameTimeMillisecs/ 2000)) * Matrix.CreateTranslation(Vec3_ExitOnePos);
-                Matrix_Exittwo = Matrix.Identity * Matrix.CreateScale(0.75f) * Matrix.CreateRotationY((float)Math.PI) * Matrix.CreateRotationX(-(gameTimeMillisecs/ 1000)) * Matrix.CreateTranslation(Vec3_ExitOnePos);
+                Matrix_Exit = Matrix.CreateScale(0.75f) * Matrix.CreateRotationY(MathHelper.Pi) * Matrix.CreateRotationX((gameTimeMillisecs/ 2000)) * Matrix.CreateTranslation(Vec3_ExitOnePos);
+                Matrix_Exittwo = Matrix.CreateScale(0.75f) * Matrix.CreateRotationY(MathHelper.Pi) * Matrix.CreateRotationX(-(gameTimeMillisecs/ 1000)) * Matrix.CreateTranslation(Vec3_ExitOnePos);
                 
                 if (levelNumber == 4 && showCap)
                 {
@@ -721,7 +721,7 @@ namespace GRID_XNA_INDIE
                 mouseState = Mouse.GetState();
 
 
-                GunMatrix = Matrix.CreateFromAxisAngle(Vector3.Right, this.Camera.Pitch - (float)(Math.PI / 2)) *
+                GunMatrix = Matrix.CreateFromAxisAngle(Vector3.Right, this.Camera.Pitch - MathHelper.PiOver2) *
                                             Matrix.CreateFromAxisAngle(Vector3.Up, this.Camera.Yaw);
 
                 // set the position of the model in the world.
