@@ -284,12 +284,10 @@ namespace GRID_XNA_INDIE
         /// </summary>
         private void SaveCustomFile()
         {
-            FileAction fileAction = null;
-
             if (Global.SaveDevice.IsReady)
             {
                 // Actually save the data
-                Global.SaveDevice.SaveAsync(Global.containerName, SlotName + ".sav", fileAction ?? (fileAction = delegate(Stream stream)
+                Global.SaveDevice.SaveAsync(Global.containerName, SlotName + ".sav", delegate(Stream stream)
                 {
                     using (StreamWriter writer = new StreamWriter(stream))
                     {
@@ -378,7 +376,7 @@ namespace GRID_XNA_INDIE
                         }
                                
                     }
-                }));
+                });
             }
         }
         /// <summary>
@@ -488,11 +486,9 @@ namespace GRID_XNA_INDIE
 
         private void LoadCutomFile()
         {
-            FileAction fileAction = null;
-
             if (Global.SaveDevice.FileExists(Global.containerName, SlotName + ".sav"))
             {
-                Global.SaveDevice.Load(Global.containerName, SlotName + ".sav", fileAction ?? (fileAction = delegate(Stream stream)
+                Global.SaveDevice.Load(Global.containerName, SlotName + ".sav", delegate(Stream stream)
                 {
                     using (StreamReader reader = new StreamReader(stream))
                     {
@@ -559,7 +555,7 @@ namespace GRID_XNA_INDIE
 
                         } while (reader.Peek() != -1);
                     }
-                }));
+                });
             }
         }
         /// <summary>
@@ -1129,9 +1125,9 @@ namespace GRID_XNA_INDIE
             }
 
             //Line Drwaing Code: Drag the lines to object lenght width and height
-            DebugShapeRenderer.AddLine(new Vector3(0, (float)Y_Height, 0), new Vector3(0, 0, 0), Color.Yellow);
-            DebugShapeRenderer.AddLine(new Vector3(0, 0, (float)Z_Width), new Vector3(0, 0, 0), Color.Red);
-            DebugShapeRenderer.AddLine(new Vector3((float)X_Length, 0, 0), new Vector3(0, 0, 0), Color.Green);
+            DebugShapeRenderer.AddLine(new Vector3(0, Y_Height, 0), new Vector3(0, 0, 0), Color.Yellow);
+            DebugShapeRenderer.AddLine(new Vector3(0, 0, Z_Width), new Vector3(0, 0, 0), Color.Red);
+            DebugShapeRenderer.AddLine(new Vector3(X_Length, 0, 0), new Vector3(0, 0, 0), Color.Green);
 
             DebugShapeRenderer.Draw(gameTime, viewMatrix, projection);
 
