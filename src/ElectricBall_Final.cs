@@ -98,7 +98,7 @@ namespace GRID_XNA_INDIE
         public void DrawAlphaModel(ScreenManager ScreenManager, Matrix view, Matrix projection)
         {
             // The halo is turned a quarter turn about Z before scaling. It is 3x the ball's scale.
-            Matrix matScale = Matrix.CreateRotationZ((float)Math.PI / 2.0f) * Matrix.CreateScale(.15f) *
+            Matrix matScale = Matrix.CreateRotationZ(MathHelper.PiOver2) * Matrix.CreateScale(.15f) *
                             Matrix_Ball;
 
             Model Model_Particle_Eball_Halo = ScreenManager.Model_Particle_Eball_Halo;
@@ -122,8 +122,7 @@ namespace GRID_XNA_INDIE
                     // uses full emissive and diffuse.
                     effect.Alpha = 0.5f;
 
-                    float brightness = 0.75f;
-                    effect.EmissiveColor = Vector3.One * brightness;
+                    effect.EmissiveColor = Vector3.One * 0.75f;
 
                     effect.View = view;
                     effect.Projection = projection;

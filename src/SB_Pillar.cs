@@ -117,9 +117,8 @@ namespace GRID_XNA_INDIE
             //Model stuff
             Matrix_Selector = Matrix.Identity;
 
-            // Ends as 9 (8 plus one); MoveAlongAxis replaces it with the caller's value.
-            respTme = 8;
-            respTme++;
+            // MoveAlongAxis replaces this with the caller's value.
+            respTme = 9;
            
             // Orientation strings are matched exactly, including the spelling "Cieling"; any other
             // string falls to default and moves along +X like FrontWall.

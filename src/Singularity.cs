@@ -34,9 +34,7 @@ namespace GRID_XNA_INDIE {
         // so draw order affects what shows through.
         DrawAlphaModel(ScreenManager, view, projection);
 
-        Matrix matrix;
-
-        matrix = Matrix.CreateScale(radius) * Matrix_Ball;
+        Matrix matrix = Matrix.CreateScale(radius) * Matrix_Ball;
         model = ScreenManager.Model_Particle_Singularity;
 
         ScreenManager.GraphicsDevice.BlendState = BlendState.AlphaBlend;
@@ -62,10 +60,9 @@ namespace GRID_XNA_INDIE {
     }
 
     public void DrawAlphaModel(ScreenManager ScreenManager, Matrix view, Matrix projection) {
-      Matrix matrix;
       // Multiplying by the inverse view gives the halo the camera's rotation, which the view then
       // cancels, so the halo faces the camera; the translation is replaced by the ball's.
-      matrix = Matrix.CreateRotationX(MathHelper.PiOver2) * Matrix.CreateScale(.22f) * Matrix.Invert(view);
+      Matrix matrix = Matrix.CreateRotationX(MathHelper.PiOver2) * Matrix.CreateScale(.22f) * Matrix.Invert(view);
       matrix.Translation = Matrix_Ball.Translation;
       Model model = ScreenManager.Model_Particle_Singularity_Halo;
       ScreenManager.GraphicsDevice.BlendState = BlendState.AlphaBlend;
@@ -77,8 +74,7 @@ namespace GRID_XNA_INDIE {
           effect.EnableDefaultLighting();
           effect.World = transforms[mesh.ParentBone.Index] * matrix;
           effect.Alpha = .5f;
-          float bright = .5f;
-          effect.EmissiveColor = Vector3.One * bright;
+          effect.EmissiveColor = Vector3.One * .5f;
           effect.View = view;
           effect.Projection = projection;
         }

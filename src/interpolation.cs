@@ -11,9 +11,7 @@ namespace GRID_XNA_INDIE
         /// </summary>
         public static float linearInterpolate(float X1, float Y1, float X2, float Y2, float Xx)
         {
-            float yy = Y1 + ((Y2 - Y1) * (Xx - X1) / (X2 - X1));
-
-            return yy;
+            return Y1 + ((Y2 - Y1) * (Xx - X1) / (X2 - X1));
         }
 
         #endregion
