@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Media;
 
 namespace GRID_XNA_INDIE {
   /// <summary>
@@ -61,20 +62,20 @@ namespace GRID_XNA_INDIE {
       if (LevelStats.LevelValues[14].Bool_OpenToPlay) {
         // Music stops before loading so the level can start its own song; LoadContent of a level
         // only starts music when playback is stopped.
-        Microsoft.Xna.Framework.Media.MediaPlayer.Stop();
+        MediaPlayer.Stop();
         LoadingScreen.Load(ScreenManager, true, e.PlayerIndex, new Level14());
       }
     }
 
     private void levelThirteenMenuEntry_Selected(object sender, PlayerIndexEventArgs e) {
       if (LevelStats.LevelValues[13].Bool_OpenToPlay) {
-        Microsoft.Xna.Framework.Media.MediaPlayer.Stop();
+        MediaPlayer.Stop();
         LoadingScreen.Load(ScreenManager, true, e.PlayerIndex, new Level13());
       }
     }
     private void levelTwelveMenuEntry_Selected(object sender, PlayerIndexEventArgs e) {
       if (LevelStats.LevelValues[12].Bool_OpenToPlay) {
-        Microsoft.Xna.Framework.Media.MediaPlayer.Stop();
+        MediaPlayer.Stop();
         LoadingScreen.Load(ScreenManager, true, e.PlayerIndex, new Level12());
       }
     }
@@ -86,19 +87,19 @@ namespace GRID_XNA_INDIE {
     }
     private void levelTenMenuEntry_Selected(object sender, PlayerIndexEventArgs e) {
       if (LevelStats.LevelValues[10].Bool_OpenToPlay) {
-        Microsoft.Xna.Framework.Media.MediaPlayer.Stop();
+        MediaPlayer.Stop();
         LoadingScreen.Load(ScreenManager, true, e.PlayerIndex, new Level10());
       }
     }
     private void levelNineMenuEntry_Selected(object sender, PlayerIndexEventArgs e) {
       if (LevelStats.LevelValues[9].Bool_OpenToPlay) {
-        Microsoft.Xna.Framework.Media.MediaPlayer.Stop();
+        MediaPlayer.Stop();
         LoadingScreen.Load(ScreenManager, true, e.PlayerIndex, new Level9());
       }
     }
     private void levelEightMenuEntry_Selected(object sender, PlayerIndexEventArgs e) {
       if (LevelStats.LevelValues[8].Bool_OpenToPlay) {
-        Microsoft.Xna.Framework.Media.MediaPlayer.Stop();
+        MediaPlayer.Stop();
 
         // Only level eight passes the "Chapter 2" title to the loading screen, marking the start
         // of the chapter.

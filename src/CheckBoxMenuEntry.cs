@@ -1,3 +1,4 @@
+using System;
 using Microsoft.Xna.Framework;
 
 namespace GRID_XNA_INDIE {
@@ -22,9 +23,9 @@ namespace GRID_XNA_INDIE {
      
 
       if (isSelected)
-        selectionFade = System.Math.Min(selectionFade + fadeSpeed, 1f);
+        selectionFade = Math.Min(selectionFade + fadeSpeed, 1f);
       else
-        selectionFade = System.Math.Max(selectionFade - fadeSpeed, 0f);
+        selectionFade = Math.Max(selectionFade - fadeSpeed, 0f);
     }
 
     public override void Draw(MenuScreen screen, bool isSelected,GameTime gameTime) {

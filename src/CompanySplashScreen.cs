@@ -94,7 +94,7 @@ namespace GRID_XNA_INDIE
         {
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
             Viewport viewport = ScreenManager.GraphicsDevice.Viewport; 
-            Microsoft.Xna.Framework.Rectangle rectangle = new Rectangle(0, 0, viewport.Width, viewport.Height);
+            Rectangle rectangle = new Rectangle(0, 0, viewport.Width, viewport.Height);
 
 
             spriteBatch.Begin(); 
