@@ -458,7 +458,7 @@ namespace GRID_XNA_INDIE
             Model_Cube = model;
             // The translation set here lasts only until the first UpdateCube, which replaces it
             // with the adjusted StartPosition.
-            Matrix_Cube = Matrix.Identity * Matrix.CreateScale(300);
+            Matrix_Cube = Matrix.CreateScale(300);
             Matrix_Cube.Translation = startPos;
             StartPosition = startPos;
             Counter = counter;
