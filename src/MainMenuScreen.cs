@@ -24,7 +24,7 @@ namespace GRID_XNA_INDIE
 
             playGameMenuEntry.Selected += PlayGameMenuEntrySelected;
             sandboxMenuEntry.Selected += sandboxMenuEntry_Selected;
-            buyGameMenuEntry.Selected += butGameMenuEntry_Selected;
+            buyGameMenuEntry.Selected += buyGameMenuEntry_Selected;
             optionsMenuEntry.Selected += OptionsMenuEntrySelected;
             creditsMenuEntry.Selected += creditsMenuEntry_Selected;
             // Exit reuses OnCancel, so it shows the same quit confirmation.
@@ -59,7 +59,7 @@ namespace GRID_XNA_INDIE
             ScreenManager.AddScreen(new CreditsMenuScreen(), e.PlayerIndex);
         }
 
-        void butGameMenuEntry_Selected(object sender, PlayerIndexEventArgs e)
+        void buyGameMenuEntry_Selected(object sender, PlayerIndexEventArgs e)
         {
             // Any exception from the marketplace call is swallowed, and the chapter select screen
             // is then not added either.
