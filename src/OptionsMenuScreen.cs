@@ -66,14 +66,14 @@ namespace GRID_XNA_INDIE {
       debugMeshMenuEntry.Text = "debug";
     }
 
-    void LanguageMenuEntrySelected(object sender, PlayerIndexEventArgs e) {
+    void ResolutionMenuEntrySelected(object sender, PlayerIndexEventArgs e) {
       // The modulo wraps the index back to 0. It throws DivideByZeroException while resolutions is
       // empty, which the constructor leaves it.
       currentResolution = (currentResolution + 1) % resolutions.Count;
       SetMenuEntryText();
     }
 
-    void FrobnicateMenuEntrySelected(object sender, PlayerIndexEventArgs e) {
+    void FullScreenMenuEntrySelected(object sender, PlayerIndexEventArgs e) {
       isFullScreen = !isFullScreen;
       SetMenuEntryText();
     }
