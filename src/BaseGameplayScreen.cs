@@ -331,8 +331,8 @@ namespace GRID_XNA_INDIE
 
 
         #region Sound_Effects
-        public SoundEffectInstance SndEfctInt_Eqiup1;
-        public SoundEffectInstance SndEfctInt_Eqiup2;
+        public SoundEffectInstance SndEfctInt_Equip1;
+        public SoundEffectInstance SndEfctInt_Equip2;
 
 
 
@@ -532,8 +532,8 @@ namespace GRID_XNA_INDIE
 
             
 
-            SndEfctInt_Eqiup1 = ScreenManager.SoundEffect_Equip1.CreateInstance();
-            SndEfctInt_Eqiup2 = ScreenManager.SoundEffect_Equip2.CreateInstance();
+            SndEfctInt_Equip1 = ScreenManager.SoundEffect_Equip1.CreateInstance();
+            SndEfctInt_Equip2 = ScreenManager.SoundEffect_Equip2.CreateInstance();
             
 
             #endregion EOFSoundEffect_Loading
@@ -572,8 +572,8 @@ namespace GRID_XNA_INDIE
 
             MediaPlayer.Volume = 0.5f;
 
-            SndEfctInt_Eqiup1.Volume = 0.25f;
-            SndEfctInt_Eqiup2.Volume = 0.25f;
+            SndEfctInt_Equip1.Volume = 0.25f;
+            SndEfctInt_Equip2.Volume = 0.25f;
             #endregion INIT_PostLOAD_Stufff
 
             Vec3_ExitOnePos = new Vector3(bLength + 5, ExitHeight + 2, Ent_OffsetFromOrigin + 2);
@@ -923,11 +923,11 @@ namespace GRID_XNA_INDIE
                     theRndInt = randSnd.Next(1, 9);
                     if (theRndInt % 2 == 0)
                     {
-                        SndEfctInt_Eqiup1.Play();
+                        SndEfctInt_Equip1.Play();
                     }
                     else
                     {
-                        SndEfctInt_Eqiup2.Play();
+                        SndEfctInt_Equip2.Play();
                     }
                     weaponSelectAlpha = 1;
                 }
@@ -943,11 +943,11 @@ namespace GRID_XNA_INDIE
                     theRndInt = randSnd.Next(1, 9);
                     if (theRndInt % 2 == 0)
                     {
-                        SndEfctInt_Eqiup1.Play();
+                        SndEfctInt_Equip1.Play();
                     }
                     else
                     {
-                        SndEfctInt_Eqiup2.Play();
+                        SndEfctInt_Equip2.Play();
                     }
                     weaponSelectAlpha = 1;
                 }
@@ -1020,7 +1020,7 @@ namespace GRID_XNA_INDIE
                 }
                 #endregion Weapon_Stuff
 
-                #region PARTICLE_Updatewwwww
+                #region PARTICLE_Update
                 #region TempPlayPosition
 
 
@@ -1154,7 +1154,7 @@ namespace GRID_XNA_INDIE
                         }
                         #endregion 4th_CHECKCEILING
 
-                        #region 5th_CHECKRIGHTWALLTHIRD
+                        #region 5th_CHECKFRONTWALL
                         try
                         {
                             // Front and back arrays are indexed [Z, Y], unlike floor and ceiling
@@ -1177,9 +1177,9 @@ namespace GRID_XNA_INDIE
                         {
                             out_of_bounds++;
                         }
-                        #endregion 5th_CHECKRIGHTWALLTHIRD
+                        #endregion 5th_CHECKFRONTWALL
 
-                        #region 6th_CHECKRIGHTWALLTHIRD
+                        #region 6th_CHECKBACKWALL
                         try
                         {
                             if (Array_Pillar_Back[(int)P.Matrix_Ball.Translation.Z, (int)P.Matrix_Ball.Translation.Y] != null)
@@ -1200,7 +1200,7 @@ namespace GRID_XNA_INDIE
                         {
                             out_of_bounds++;
                         }
-                        #endregion 6th_CHECKRIGHTWALLTHIRD
+                        #endregion 6th_CHECKBACKWALL
                     }
                     // Six equals the number of try blocks above; adding or removing a surface
                     // check means changing this count, or particles will never be culled or will
@@ -1225,9 +1225,9 @@ namespace GRID_XNA_INDIE
                 #endregion Player_Fell_Went_OutOfBounds
 
 
-                #endregion PARTICLE_Updatewwwww
+                #endregion PARTICLE_Update
                 #region ARROWASSIGNMENT
-                #region LASER_STUFFWWWWWW
+                #region LASER_STUFF
                 foreach (LaserWallPillar LWP in List_Transparent)
                 {
                     if (LWP.BB_OutOfBounds.Intersects(this.Player.BB_Player))
@@ -1249,7 +1249,7 @@ namespace GRID_XNA_INDIE
                     this.requestedDeathAlpha = 0;
                 }
                 #endregion Reset_Player_Upon_Death
-                #endregion LASER_STUFF_wwwwww
+                #endregion LASER_STUFF
                 #region Add_To_Update
                 foreach (Pillar P in List_Pillar_AUX)
                 {
@@ -1259,14 +1259,14 @@ namespace GRID_XNA_INDIE
                 }
                 #endregion Add_To_Update
 
-                #region Co,tomg_gryrtyrtyrtyr
+                #region Player_Collision
 
                 this.PlayerX = (int)(this.Player.Matrix_Player.Translation.X);
                 this.PlayerY = (int)(this.Player.Matrix_Player.Translation.Y);
                 this.PlayerZ = (int)(this.Player.Matrix_Player.Translation.Z);
 
 
-                #region FFFF
+                #region Nearby_Pillars
                 List_Pillar_WallsToCheck.Clear();
                 List_Pillar_FloorsToCheck.Clear();
 
@@ -1375,7 +1375,7 @@ namespace GRID_XNA_INDIE
                     }
                 }
                 #endregion Collision_Area_Check
-                #endregion FFFF
+                #endregion Nearby_Pillars
 
                 this.Player.Update();
                 
@@ -1439,7 +1439,7 @@ namespace GRID_XNA_INDIE
                 }
                 #endregion JUMPING_JOB
 
-                #region MOBILITY_WALLS_WWWWWWWWWWW
+                #region MOBILITY_WALLS
                 #region MOBILITY_WALLIS
                 float upOrDown;
                 foreach (Pillar P in List_Pillar_WallsToCheck)
@@ -1611,16 +1611,16 @@ namespace GRID_XNA_INDIE
                     ES.Update(gameTime, ScreenManager);
                 #endregion WALLOBJECTS
 
-                #region Cubes_WWWWWW
+                #region OnScreenMessages
                 foreach (OnScreenMessage O in List_OnScreeMessages)
                     O.Update(gameTime);
-                #endregion Cubes
+                #endregion OnScreenMessages
 
                 #region VFX_STUFF
                 foreach (PillarHitAnim PHA in List_PillarHits)
                     PHA.Update(gameTime, ScreenManager);
                 #endregion VFX_STUFF
-                #endregion Co,tomg_gryrtyrtyrtyr
+                #endregion Player_Collision
                 #endregion ARROWASSIGNMEN
                 #endregion COLLISIONSETUP
             }
@@ -1660,14 +1660,14 @@ namespace GRID_XNA_INDIE
                 effectTechniqueName = "Lambert";
 
 
-                #region MAIN_RENDERFFFF
+                #region MAIN_RENDER
 
-                #region DRAWASD
+                #region Pillars
                 foreach (Pillar P in this.List_Pillar_ALL)
                 {
                     P.DrawPillar(this.ScreenManager, this.Camera.ViewMatrix, this.Camera.ProjectionMatrix, effectTechniqueName);
                 }
-                #endregion DRAWASD
+                #endregion Pillars
 
                 #region Control_ArteFacts
 
@@ -1697,10 +1697,10 @@ namespace GRID_XNA_INDIE
                 #endregion Control_ArteFacts
 
                 this.Player.Draw();
-                #region EXITDOORFFF
+                #region EXITDOOR
                 DrawAlphaModel(this.ScreenManager.Model_Exit, Matrix_Exit, this.ScreenManager, this.Camera.ViewMatrix, this.Camera.ProjectionMatrix, 0.75f);
                 DrawAlphaModel(this.ScreenManager.Model_Exittwo, Matrix_Exittwo, this.ScreenManager, this.Camera.ViewMatrix, this.Camera.ProjectionMatrix, 0.75f);
-                #endregion EXITDOORFFF
+                #endregion EXITDOOR
 
                 #region VFX_STUFF
                 for (int i = 0; i < List_PillarHits.Count; i++)
@@ -1708,10 +1708,10 @@ namespace GRID_XNA_INDIE
                 #endregion VFX_STUFF
 
 
-                #region DRAW23
+                #region LaserWalls
                 foreach (LaserWallPillar LWP in this.List_Transparent)
                     LWP.DrawAlpha(this.ScreenManager, this.Camera.ViewMatrix, this.Camera.ProjectionMatrix);
-                #endregion DRAW23
+                #endregion LaserWalls
 
                 #region WallStuff
                 for (int i = 0; i < List_EnviroSlits.Count; i++)
@@ -1746,7 +1746,7 @@ namespace GRID_XNA_INDIE
                 #endregion DrawOnly
 				
 
-                #endregion MAIN_RENDERFFFF
+                #endregion MAIN_RENDER
 
 
                 #region Post_Render_Extra

@@ -75,7 +75,7 @@ namespace GRID_XNA_INDIE
                 {
                     showCap = false;
                     showOSM = false;
-                    SndEfctInt_Eqiup1.Play();
+                    SndEfctInt_Equip1.Play();
 
                     MaxWeapon = 2; currentWeapon = Weapons.singularity;
                 }

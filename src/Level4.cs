@@ -55,7 +55,7 @@ namespace GRID_XNA_INDIE {
       if (Player.BB_Player.Intersects(capBS) && showCap) {
         showCap = false;
         showOSM = false;
-        SndEfctInt_Eqiup1.Play();
+        SndEfctInt_Equip1.Play();
         MaxWeapon = 1;
         currentWeapon = Weapons.stasis;
       }
