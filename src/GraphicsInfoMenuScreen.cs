@@ -6,7 +6,7 @@ namespace GRID_XNA_INDIE
     class GraphicsInfoMenuScreen : MenuScreen
     {
         string text = "";
-        Vector2 textPotistion = new Vector2(100, 50);
+        Vector2 textPosition = new Vector2(100, 50);
 
         public GraphicsInfoMenuScreen() : base("")
         {
@@ -27,7 +27,7 @@ namespace GRID_XNA_INDIE
 
             ScreenManager.SpriteBatch.Begin();
             // Scaling the colour by TransitionAlpha fades the text in and out with the screen.
-            ScreenManager.SpriteBatch.DrawString(ScreenManager.SmallFont, text, textPotistion, Color.Black * TransitionAlpha);
+            ScreenManager.SpriteBatch.DrawString(ScreenManager.SmallFont, text, textPosition, Color.Black * TransitionAlpha);
             ScreenManager.SpriteBatch.End();
         }
 
